@@ -358,7 +358,7 @@ namespace FormatChecker
             int iLineNo,                    // 行番号
             string strItemName,             // 項目名
             ErrMess eErrMess,               // エラー文章
-            string strKeyItem               // エラーになった値を補足説明に表示する場合は、その値
+            string strKeyItem = ""          // エラーになった値を補足説明に表示する場合は、その値
             )
         {
             // ログの登録(追記)

@@ -564,9 +564,9 @@ namespace FormatChecker
                         //headとmapの整合性チェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bHedMapChkFlag == false)
                         {
-                            // Blanks the same numbers, 1 to 4, as the format check above. Either
-                            // flag being off leaves them empty.
-                            if (i >= 1 && i <= 4)
+                            // Blanks check 34 (地区別＿地図番号情報チェック, cell S25), the one LogInfo
+                            // drops for this flag.
+                            if (i == 34)
                             {
                                 strOut = "";
                             }

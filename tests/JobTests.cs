@@ -171,6 +171,16 @@ namespace FormatChecker.Tests
         }
 
         [Fact]
+        public void Job10_HedMapUnticked_BlanksOnlyItsCell()
+        {
+            string strDir = TestUtil.MakeFolder(GeneralWithPntFault());
+            TestUtil.Run(strDir, bReport: true, untick: "Check_hed_map_CB");
+            IXLWorksheet ws = OpenSheet(strDir, "検査結果成績書_*.xlsx", "検査結果成績書");
+            Assert.Equal("", ws.Cell("S25").GetString());
+            Assert.Equal(new[] { "0", "0", "0", "0" }, new[] { "F9", "F10", "S9", "S10" }.Select(c => ws.Cell(c).GetString()));
+        }
+
+        [Fact]
         public void Job11_Preview_NoReport_Warns()
         {
             string strDir = TestUtil.MakeFolder(TestUtil.General());

@@ -28,13 +28,6 @@ namespace FormatChecker.Tests
 
         private const string PntFault = ",01234_001_01.pnt,6,標識区分,記録されている値が指定範囲外です。[筆界点名称 \"Ｐ６\"]";
 
-        private static IXLWorksheet OpenSheet(string strDir, string strPattern, string strSheet)
-        {
-            string[] files = Directory.GetFiles(strDir, strPattern);
-            Assert.Single(files);
-            return new XLWorkbook(files[0]).Worksheet(strSheet);
-        }
-
         [Fact]
         public void Job01_Dialog_Cancel_ReturnsUncheckedAndWritesNothing()
         {
@@ -89,7 +82,7 @@ namespace FormatChecker.Tests
             files["pnt"] = files["pnt"].Concat(Enumerable.Range(1, 35).Select(i => string.Format("Ｑ{0},{1}.000,100.000,,1,9,1,２０１９０４,1,1,", Wide(i), i))).ToArray();
             string strDir = TestUtil.MakeFolder(files);
             TestUtil.Run(strDir);
-            IXLWorksheet ws = OpenSheet(strDir, "エラーリスト_*.xlsx", "エラーリスト");
+            IXLWorksheet ws = TestUtil.OpenSheet(strDir, "エラーリスト_*.xlsx", "エラーリスト");
             Assert.Equal("01234_001_01.pnt", ws.Cell("A3").GetString());
             Assert.Equal("7", ws.Cell("D3").GetString());
             Assert.Equal("標識区分", ws.Cell("E3").GetString());
@@ -110,7 +103,7 @@ namespace FormatChecker.Tests
             string strDir = TestUtil.MakeFolder(GeneralWithPntFault());
             TestUtil.RunResult r = TestUtil.Run(strDir, bReport: true);
             Assert.Equal(CheckStatus.チェック済_エラーあり_成績表あり, r.Status);
-            IXLWorksheet ws = OpenSheet(strDir, "検査結果成績書_*.xlsx", "検査結果成績書");
+            IXLWorksheet ws = TestUtil.OpenSheet(strDir, "検査結果成績書_*.xlsx", "検査結果成績書");
             Assert.Equal("フォーマットチェッカー Ver.3.0", ws.Cell("D6").GetString());
             Assert.Equal("1", ws.Cell("M3").GetString());         // map
             Assert.Equal("6", ws.Cell("S4").GetString());         // pnt
@@ -164,7 +157,7 @@ namespace FormatChecker.Tests
             TestUtil.RunResult r = TestUtil.Run(strDir, bReport: true, untick: "HaniShoshikiCB");
             Assert.Contains("エラーデータは、ありませんでした。", r.Messages);
             Assert.DoesNotContain(TestUtil.ReadLog(strDir), l => l.EndsWith(PntFault));
-            IXLWorksheet ws = OpenSheet(strDir, "検査結果成績書_*.xlsx", "検査結果成績書");
+            IXLWorksheet ws = TestUtil.OpenSheet(strDir, "検査結果成績書_*.xlsx", "検査結果成績書");
             Assert.Equal("", ws.Cell("F11").GetString());
             Assert.Equal("", ws.Cell("S11").GetString());
             Assert.Equal("0", ws.Cell("F9").GetString());
@@ -175,7 +168,7 @@ namespace FormatChecker.Tests
         {
             string strDir = TestUtil.MakeFolder(GeneralWithPntFault());
             TestUtil.Run(strDir, bReport: true, untick: "Check_hed_map_CB");
-            IXLWorksheet ws = OpenSheet(strDir, "検査結果成績書_*.xlsx", "検査結果成績書");
+            IXLWorksheet ws = TestUtil.OpenSheet(strDir, "検査結果成績書_*.xlsx", "検査結果成績書");
             Assert.Equal("", ws.Cell("S25").GetString());
             Assert.Equal(new[] { "0", "0", "0", "0" }, new[] { "F9", "F10", "S9", "S10" }.Select(c => ws.Cell(c).GetString()));
         }

@@ -89,6 +89,16 @@ namespace FormatChecker.Tests
         }
 
         /// <summary>
+        /// フォルダに１つだけできたワークブックのシート
+        /// </summary>
+        public static ClosedXML.Excel.IXLWorksheet OpenSheet(string strDir, string strPattern, string strSheet)
+        {
+            string[] files = Directory.GetFiles(strDir, strPattern);
+            Assert.Single(files);
+            return new ClosedXML.Excel.XLWorkbook(files[0]).Worksheet(strSheet);
+        }
+
+        /// <summary>
         /// 試験の為の処理情報（チェッカーを直接呼ぶ規則試験用）
         /// </summary>
         public static PROCINFO NewProcInfo(string strDir, CheckDefine.DataType eType, params string[] exts)

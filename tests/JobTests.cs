@@ -15,7 +15,6 @@ namespace FormatChecker.Tests
         private static Dictionary<string, string[]> GeneralWithPntFault()
         {
             var files = TestUtil.General();
-            files["pnt"][0] = "Ｐ１,10.000,10.000,,1,1,1,２０１９０４,1,1,";
             files["pnt"][5] = "Ｐ６,10.000,90.000,,1,9,1,２０１９０４,1,1,";
             return files;
         }
@@ -38,26 +37,38 @@ namespace FormatChecker.Tests
             Assert.Equal(9, Directory.GetFiles(strDir).Length);
         }
 
+        private const string Closing = "地籍調査成果データの検査を上記のとおり行った結果、検査した範囲内においてデータが正しく格納されています。";
+
         [Fact]
-        public void Job02_General_WritesLogAndStatus()
+        public void Job02_General_CleanSample_ReportHeaderCountsAndClosing()
         {
-            string strDir = TestUtil.MakeFolder(GeneralWithPntFault());
-            TestUtil.RunResult r = TestUtil.Run(strDir);
-            Assert.Equal(CheckStatus.チェック済_エラーあり_成績表なし, r.Status);
+            string strDir = TestUtil.MakeFolder(TestUtil.General());
+            TestUtil.RunResult r = TestUtil.Run(strDir, bReport: true);
+            Assert.Equal(CheckStatus.チェック済_エラーなし_成績表あり, r.Status);
             Assert.False(r.IsGaiku);
-            Assert.Contains(TestUtil.ReadLog(strDir), l => l.EndsWith(PntFault));
+            Assert.Contains("エラーデータは、ありませんでした。", r.Messages);
+            Assert.Empty(TestUtil.ReadLog(strDir));
+            IXLWorksheet ws = TestUtil.OpenSheet(strDir, "検査結果成績書_*.xlsx", "検査結果成績書");
+            Assert.Equal(new[] { "某市", "某地区", "3.0", "フォーマットチェッカー Ver.3.0" }, new[] { "D2", "D3", "D5", "D6" }.Select(c => ws.Cell(c).GetString()));
+            Assert.StartsWith("2019年04月 ／ ", ws.Cell("D4").GetString());
+            // atr pol map cos tcp pnt und lin、エラー件数
+            Assert.Equal(new[] { "2", "2", "1", "1", "2", "6", "1", "1", "0" },
+                         new[] { "M2", "S2", "M3", "S3", "M4", "S4", "M5", "S5", "M6" }.Select(c => ws.Cell(c).GetString()));
+            Assert.Equal(Closing, ws.Cell("B27").GetString());
         }
 
         [Fact]
-        public void Job03_Gaiku_RunsGaikuCheckers()
+        public void Job03_Gaiku_CleanSample_ReportWithHedCount()
         {
-            var files = TestUtil.Gaiku();
-            files["pnt"][3] = "Ｐ４,10.000,50.000,,1,1,1,２０１９０４,1,1,,5";
-            string strDir = TestUtil.MakeFolder(files);
-            TestUtil.RunResult r = TestUtil.Run(strDir, bGaiku: true);
+            string strDir = TestUtil.MakeFolder(TestUtil.Gaiku());
+            TestUtil.RunResult r = TestUtil.Run(strDir, bGaiku: true, bReport: true);
             Assert.True(r.IsGaiku);
-            Assert.Equal(CheckStatus.チェック済_エラーあり_成績表なし, r.Status);
-            Assert.Contains(TestUtil.ReadLog(strDir), l => l.EndsWith(",01234_001_01.pnt,4,筆界点の状態,記録されている値が指定範囲外です。[筆界点名称 \"Ｐ４\"]"));
+            Assert.Equal(CheckStatus.チェック済_エラーなし_成績表あり, r.Status);
+            Assert.Empty(TestUtil.ReadLog(strDir));
+            IXLWorksheet ws = TestUtil.OpenSheet(strDir, "検査結果成績書_*.xlsx", "検査結果成績書");
+            Assert.Equal(new[] { "1", "1", "1", "2", "4", "1", "0", "0" },
+                         new[] { "M2", "S2", "M3", "M4", "S4", "M6", "S6", "F26" }.Select(c => ws.Cell(c).GetString()));
+            Assert.Equal(Closing, ws.Cell("B28").GetString());
         }
 
         [Fact]
@@ -77,7 +88,6 @@ namespace FormatChecker.Tests
         public void Job05_ErrorList_PagesOf31()
         {
             var files = TestUtil.General();
-            files["pnt"][0] = "Ｐ１,10.000,10.000,,1,1,1,２０１９０４,1,1,";
             // 図郭内の使われない筆界点を35点、どれも標識区分を範囲外にする
             files["pnt"] = files["pnt"].Concat(Enumerable.Range(1, 35).Select(i => string.Format("Ｑ{0},{1}.000,100.000,,1,9,1,２０１９０４,1,1,", Wide(i), i))).ToArray();
             string strDir = TestUtil.MakeFolder(files);
@@ -115,15 +125,13 @@ namespace FormatChecker.Tests
         }
 
         [Fact]
-        public void Job07_NoFindings_SaysSo()
+        public void Job07_NoFindings_SaysSoAndWritesNoList()
         {
-            var files = TestUtil.General();
-            files["pnt"][0] = "Ｐ１,10.000,10.000,,1,1,1,２０１９０４,1,1,";
-            string strDir = TestUtil.MakeFolder(files);
+            string strDir = TestUtil.MakeFolder(TestUtil.General());
             TestUtil.RunResult r = TestUtil.Run(strDir);
             Assert.Equal(CheckStatus.チェック済_エラーなし_成績表なし, r.Status);
-            Assert.Contains("エラーデータは、ありませんでした。", r.Messages);
-            Assert.Empty(Directory.GetFiles(strDir, "エラーリスト_*.xlsx"));
+            Assert.Equal(new[] { "エラーデータは、ありませんでした。" }, r.Messages);
+            Assert.Empty(Directory.GetFiles(strDir, "*.xlsx"));
         }
 
         [Fact]

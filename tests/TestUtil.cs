@@ -178,7 +178,16 @@ namespace FormatChecker.Tests
                 timer.Interval = 50;
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    Form[] forms;
+                    try
+                    {
+                        forms = Application.OpenForms.Cast<Form>().ToArray();
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        return;     // チェック処理のスレッドが画面を開閉している最中。次の刻みで見る
+                    }
+                    foreach (Form f in forms)
                     {
                         if (DateTime.Now > dtLimit)
                         {
@@ -212,7 +221,18 @@ namespace FormatChecker.Tests
                         {
                             FieldInfo fi = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                             r.Messages.Add(fi != null ? (string)fi.GetValue(f) : f.Text);
-                            Close(f);
+                            if (!f.InvokeRequired)
+                            {
+                                Close(f);
+                                continue;
+                            }
+                            // チェック処理のスレッドに出たメッセージボックス（Mono では文書を開けない旨の警告）。Mono の X11 ドライバは
+                            // ２つのスレッドが同時に X のイベントを読むと表示や消去の途中で止まることがあるので、
+                            // そのスレッドが表示し終えて閉じ終えるまで、このスレッドを止めておく
+                            System.Threading.Thread.Sleep(300);
+                            System.Threading.ManualResetEvent closed = new System.Threading.ManualResetEvent(false);
+                            f.BeginInvoke(new MethodInvoker(() => { f.Close(); closed.Set(); }));
+                            closed.WaitOne(5000);
                         }
                     }
                 };

@@ -88,7 +88,7 @@ namespace FormatChecker
                 //地番の１文字目に"不"を含んでいたら次の文字から、そうでなければ,まるごととって
                 if (strChiban2.Substring(0, 1) == "不" && strChiban2.Length >= 2)
                 {
-                    strChiban2 = strChiban2.Substring(2);
+                    strChiban2 = strChiban2.Substring(1);
                 }
 
 

@@ -33,6 +33,8 @@ namespace FormatChecker.Tests
         [InlineData("山林", 2)]                     // 設定基準以外の仮地番
         [InlineData("道路-1", 0)]
         [InlineData("123-", 3)]                     // 空の枝番
+        [InlineData("不1", 0)]                      // 先頭の不を除いて数値
+        [InlineData("不A1", 1)]                     // 先頭の不を除いてアルファベット
         public void CheckChiban_Kinds(string strChiban, int iExpected)
         {
             Assert.Equal(iExpected, CheckComFunc.CheckChiban(strChiban));

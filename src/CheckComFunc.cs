@@ -1170,6 +1170,53 @@ namespace FormatChecker
             }
         }
 
+        /*************************************************
+         * 大字コード・小字コード・大字名称・小字名称（und・cos 共通）
+         * 戻値：大字コード・小字コードのエラー件数
+         *************************************************/
+        public static int CheckShozai(string strExt, CF2InfoFileInput objFileInput, string[] items, string strMess)
+        {
+            int iErrCnt = 0;
+
+            // 大字コード
+            if(items[0].Equals(""))
+            {
+                LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, strExt, objFileInput.RecordNum, "大字コード", LogInfo.ErrMess.データが格納されていません, strMess);
+                iErrCnt++;
+            }
+            else if(CheckComFunc.IsNumber(items[0]) == false)
+            {
+                LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, strExt, objFileInput.RecordNum, "大字コード", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります, strMess);
+                iErrCnt++;
+            }
+
+            // 小字コード
+            if(items[1].Equals(""))
+            {
+                LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, strExt, objFileInput.RecordNum, "小字コード", LogInfo.ErrMess.データが格納されていません, strMess);
+                iErrCnt++;
+            }
+            else if(CheckComFunc.IsNumber(items[1]) == false)
+            {
+                LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, strExt, objFileInput.RecordNum, "小字コード", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります, strMess);
+                iErrCnt++;
+            }
+
+            // 大字名称
+            if(!items[2].Equals("") && CheckComFunc.IsZenkaku(items[2]) == false)
+            {
+                LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, strExt, objFileInput.RecordNum, "大字名称", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります, strMess);
+            }
+
+            // 小字名称
+            if(!items[3].Equals("") && CheckComFunc.IsZenkaku(items[3]) == false)
+            {
+                LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, strExt, objFileInput.RecordNum, "小字名称", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります, strMess);
+            }
+
+            return iErrCnt;
+        }
+
         //プログレスバー
         public static void ProgressFormUpdate(string strInfoName, int iNowCnt, int iMaxCnt, System.ComponentModel.BackgroundWorker bw)
         {

@@ -178,7 +178,7 @@ namespace FormatChecker
             strMess = string.Format("[所在地番 \"{0} {1} {2}\"]", items[0], items[1], items[4]);
 
             // 大字コード・小字コード・大字名称・小字名称
-            iErrCnt += CheckShozai(objFileInput, items, strMess);
+            iErrCnt += CheckComFunc.CheckShozai(Extension, objFileInput, items, strMess);
 
             // 仮地番
             if(items[4].Equals(""))
@@ -236,7 +236,7 @@ namespace FormatChecker
             string strMess = string.Format("[所在地番 \"{0} {1} {2}\"]", items[0], items[1], items[4]);
 
             // 大字コード・小字コード・大字名称・小字名称
-            iErrCnt += CheckShozai(objFileInput, items, strMess);
+            iErrCnt += CheckComFunc.CheckShozai(Extension, objFileInput, items, strMess);
 
             // 地番
             if(items[4].Equals(""))
@@ -359,53 +359,6 @@ namespace FormatChecker
                     }
                 }
             }
-        }
-
-        /*************************************************
-         * 大字コード・小字コード・大字名称・小字名称（両レコード共通）
-         * 戻値：大字コード・小字コードのエラー件数
-         *************************************************/
-        private static int CheckShozai(CF2InfoFileInput objFileInput, string[] items, string strMess)
-        {
-            int iErrCnt = 0;
-
-            // 大字コード
-            if(items[0].Equals(""))
-            {
-                LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "大字コード", LogInfo.ErrMess.データが格納されていません, strMess);
-                iErrCnt++;
-            }
-            else if(CheckComFunc.IsNumber(items[0]) == false)
-            {
-                LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "大字コード", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります, strMess);
-                iErrCnt++;
-            }
-
-            // 小字コード
-            if(items[1].Equals(""))
-            {
-                LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "小字コード", LogInfo.ErrMess.データが格納されていません, strMess);
-                iErrCnt++;
-            }
-            else if(CheckComFunc.IsNumber(items[1]) == false)
-            {
-                LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "小字コード", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります, strMess);
-                iErrCnt++;
-            }
-
-            // 大字名称
-            if(!items[2].Equals("") && CheckComFunc.IsZenkaku(items[2]) == false)
-            {
-                LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "大字名称", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります, strMess);
-            }
-
-            // 小字名称
-            if(!items[3].Equals("") && CheckComFunc.IsZenkaku(items[3]) == false)
-            {
-                LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "小字名称", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります, strMess);
-            }
-
-            return iErrCnt;
         }
 
         /*************************************************

@@ -235,7 +235,9 @@ namespace FormatChecker
                         }
 
                         // Whole-sheet print area covering every page, e.g. 3 pages gives A1:M102.
+                        // ページごとの印刷範囲と重ねると各ページが２度印刷されるので、この範囲１つに置き換える（改ページは PageLayout で入れてある）
                         strCellPos = "A1:" + ChkErrListPageCol + (iPageNo * ChkErrListMaxRow).ToString();
+                        objErrListSheet.PageSetup.PrintAreas.Clear();
                         objErrListSheet.PageSetup.PrintAreas.Add(strCellPos);
 
                         bSave = true;

@@ -105,6 +105,8 @@ namespace FormatChecker.Tests
             Assert.Equal("38", ws.Cell("D37").GetString());
             Assert.Equal("41", ws.Cell("D40").GetString());
             Assert.Equal("2", ws.Cell("M68").GetString());
+            // 印刷範囲は全ページで１つ（ページごとの範囲と重ねると２度印刷される）
+            Assert.Equal(new[] { "A1:M68" }, ws.PageSetup.PrintAreas.Select(a => a.RangeAddress.ToStringRelative()));
         }
 
         [Fact]

@@ -518,7 +518,7 @@ namespace FormatChecker
             }
 
             //入力可能な文字チェック（0～9、/、!のみ入力可能）
-            for (int i = 0; i < (iMojiCnt - 1); i++)
+            for (int i = 0; i < iMojiCnt; i++)
             {
                 if (i == 4)
                 {

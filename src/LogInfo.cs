@@ -831,8 +831,8 @@ namespace FormatChecker
                         if (m_objLogTableList[m_objLogTableList.Count - 1].m_strExt == strExt)
                         {
                             // This walks backward through the same file's run of entries. It skips
-                            // numbered entries and stops at the first earlier line-0 entry or at
-                            // the previous file's last entry. The new entry goes just after that
+                            // numbered entries and stops at the first earlier line-0 entry, at
+                            // the previous file's last entry or at the head of the list. The new entry goes just after that
                             // point, so line-0 entries keep their arrival order at the head of the
                             // run.
                             for (int i = m_objLogTableList.Count - 1; i >= 0; i--)
@@ -843,6 +843,8 @@ namespace FormatChecker
                                     // 行番号の大きなものを探す または システムエラーではない
                                     if (iLineNo > m_objLogTableList[i].m_iLineNo || m_objLogTableList[i].m_iLineNo != 0)
                                     {
+                                        // 先頭まで同じファイルの行番号付きの記録なら、先頭に登録
+                                        if (i == 0) m_objLogTableList.Insert(0, objRegLog);
                                         continue;
                                     }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace FormatChecker.Tests
@@ -48,6 +49,7 @@ namespace FormatChecker.Tests
         [InlineData("0000/04", false)]
         [InlineData("2019/4", false)]
         [InlineData("20a9/04", false)]
+        [InlineData("2019/0a", false)]              // 最後の文字も数字か見る
         public void DateCheckSeireki_YearMonth(string strDate, bool bExpected)
         {
             Assert.Equal(bExpected, CheckComFunc.DateCheckSeireki(strDate, 0));
@@ -100,15 +102,17 @@ namespace FormatChecker.Tests
             }
         }
 
-        [Fact]
-        public void LogWrite_LineZeroGoesAheadOfItsFile()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]                         // 同じファイルの行番号付きの記録しか無い
+        public void LogWrite_LineZeroGoesAheadOfItsFile(bool bOtherFileFirst)
         {
             PROCINFO objProcInfo = TestUtil.NewProcInfo(TestUtil.MakeFolder(new Dictionary<string, string[]>()), CheckDefine.DataType.一般地籍調査データ, "map", "pnt");
-            LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, "map", 2, "縮尺", LogInfo.ErrMess.データが格納されていません);
+            if (bOtherFileFirst) LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, "map", 2, "縮尺", LogInfo.ErrMess.データが格納されていません);
             LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, "pnt", 3, "Ｘ座標", LogInfo.ErrMess.データが格納されていません);
             LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, "pnt", 5, "Ｘ座標", LogInfo.ErrMess.データが格納されていません);
             LogInfo.LogWrite(LogInfo.InspNo.ファイル命名規則チェック, LogInfo.ErrorKind.エラー, "pnt", 0, "ファイル名", LogInfo.ErrMess.ファイル名が指定様式と異なります);
-            Assert.Equal(new[] { "map,2", "pnt,0", "pnt,3", "pnt,5" }, TestUtil.Logged(objProcInfo).ConvertAll(l => l.Substring(0, l.IndexOf(',', 4))));
+            Assert.Equal(new[] { "map,2", "pnt,0", "pnt,3", "pnt,5" }.Skip(bOtherFileFirst ? 0 : 1), TestUtil.Logged(objProcInfo).ConvertAll(l => l.Substring(0, l.IndexOf(',', 4))));
         }
 
         [Fact]

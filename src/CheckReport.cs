@@ -500,6 +500,15 @@ namespace FormatChecker
                             }
                         }
 
+                        //mapデータチェックが選択されていない場合
+                        if (objProcInfo.m_objCheckFlag.m_bMapChkFlag == false)
+                        {
+                            if (i >= 9 && i <= 10)
+                            {
+                                strOut = "";
+                            }
+                        }
+
                         //点データチェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bPntChkFlag == false)
                         {

@@ -656,7 +656,7 @@ namespace FormatChecker
             // 地図番号情報チェック
             if (!m_objCheckFlag.m_bMapChkFlag)
             {
-                if (eInspNo == InspNo.地図番号書式チェック)
+                if (eInspNo == InspNo.地図番号書式チェック || eInspNo == InspNo.図郭サイズチェック)
                 {
                     return;
                 }

@@ -184,6 +184,18 @@ namespace FormatChecker.Tests
         }
 
         [Fact]
+        public void Job10_MapUnticked_FrameSizeDroppedAndBlank()
+        {
+            var files = TestUtil.General();
+            files["map"][0] = files["map"][0].Replace("150.000,0.000,150.000,200.000", "151.000,0.000,151.000,200.000");
+            string strDir = TestUtil.MakeFolder(files);
+            TestUtil.Run(strDir, bReport: true, untick: "Check_map_CB");
+            Assert.DoesNotContain(TestUtil.ReadLog(strDir), l => l.Contains("図郭のサイズ"));
+            IXLWorksheet ws = TestUtil.OpenSheet(strDir, "検査結果成績書_*.xlsx", "検査結果成績書");
+            Assert.Equal(new[] { "", "" }, new[] { "F13", "S13" }.Select(c => ws.Cell(c).GetString()));
+        }
+
+        [Fact]
         public void Job11_Preview_NoReport_Warns()
         {
             string strDir = TestUtil.MakeFolder(TestUtil.General());

@@ -256,11 +256,10 @@ namespace FormatChecker
                             int iSenbun = objSenbun[iout];
                             string sChihan1 = objChihan[iout];
                             string sChihan2 = objChihan[iout + 1];
-                            // These lookups assume every point name is in the boundary point
-                            // dictionary; that holds only while isError is false, since a missing
-                            // point sets an error.
-                            int iTenJyoutai1 = objProcInfo.m_objFudeTenDic[sChihan1].m_iTenJyoutai;
-                            int iTenJyoutai2 = objProcInfo.m_objFudeTenDic[sChihan2].m_iTenJyoutai;
+                            // 筆界点情報（pnt）が実行対象なら、isError が偽の時は全ての名称が辞書にある。
+                            // 実行対象でなければ名称を照合していないので、点の状態は 0（どの線分種別とも適合）とみなす
+                            int iTenJyoutai1 = objProcInfo.m_objExecInfoDic.ContainsKey("pnt") ? objProcInfo.m_objFudeTenDic[sChihan1].m_iTenJyoutai : 0;
+                            int iTenJyoutai2 = objProcInfo.m_objExecInfoDic.ContainsKey("pnt") ? objProcInfo.m_objFudeTenDic[sChihan2].m_iTenJyoutai : 0;
                             // A line from a status 2 point may not be type 1 unless it leads to a
                             // status 3 point; toward a status 3 point, types 1 and 7 are both
                             // refused.
@@ -359,7 +358,7 @@ namespace FormatChecker
                             }
                         }
                     }
-                    else    // 課題No.12-0027
+                    else if (objProcInfo.m_objExecInfoDic.ContainsKey("pnt"))    // 課題No.12-0027（点の状態は筆界点情報が実行対象の時だけ引く）
                     {
                         string sChihan = objChihan[0];
                         int iTenJyoutai = objProcInfo.m_objFudeTenDic[sChihan].m_iTenJyoutai;

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+namespace FormatChecker.Tests
+{
+    /// <summary>
+    /// 筆・長狭物図形情報（pol）：Check_pol_Gaiku（街区）の街区図形の構成
+    /// </summary>
+    public class Check_polTests
+    {
+        private const string Header = "001,000,大字,小字,";
+
+        // 街区のサンプル一式の pol（pnt を渡せばそれも）を差し替え、hed、pnt（実行対象の時）、pol の順にチェッカーを直接呼ぶ
+        private static PROCINFO RunGaiku(string[] pol, string[] pnt, bool bPnt = true)
+        {
+            var files = TestUtil.Gaiku();
+            files["pol"] = pol;
+            files["pnt"] = pnt ?? files["pnt"];
+            string strDir = TestUtil.MakeFolder(files);
+            PROCINFO objProcInfo = TestUtil.NewProcInfo(strDir, CheckDefine.DataType.街区境界調査データ, bPnt ? new[] { "pnt", "pol" } : new[] { "pol" });
+            Check_hed_Gaiku.Check_hed_Gaiku_Exec(ref objProcInfo);
+            if (bPnt)
+            {
+                Check_pnt_Gaiku.Check_pnt_Gaiku_Exec(ref objProcInfo);
+            }
+            Check_pol_Gaiku.Check_pol_Gaiku_Exec(ref objProcInfo);
+            return objProcInfo;
+        }
+
+        // "|" 区切りの pol の行。地番で始まる行（見出し）には大字・小字を前に付ける
+        private static string[] Pol(string strPol)
+        {
+            return strPol.Split('|').Select(l => l != "" && char.IsDigit(l[0]) ? Header + l : l).ToArray();
+        }
+
+        // 筆界点情報（pnt）が実行対象でなくても、点の状態は引かずに街区図形を閉じて数える
+        [Theory]
+        [InlineData("１２３,5|Ｐ１,1|Ｐ２,1|Ｐ３,1|Ｐ４,1|Ｐ１,0")]
+        [InlineData("１２３,1|Ｐ１,0")]
+        public void Gaiku_WithoutPnt_OutlineChecked(string strPol)
+        {
+            PROCINFO objProcInfo = RunGaiku(Pol(strPol), null, false);
+            Assert.Empty(TestUtil.Logged(objProcInfo));
+            Assert.Single(objProcInfo.m_objGaikuKouseiChibanList);
+        }
+    }
+}

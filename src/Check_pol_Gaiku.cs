@@ -160,7 +160,7 @@ namespace FormatChecker
                 }
                 j = objFileInput.RecordNum;
                 nChum = objFileInput.RecordNum;
-                var iOoazaCd = items[0] + " " + items[1];                            // 大字コード小字コード
+                var iOoazaCd = fInfo.m_strLvilCode + " " + fInfo.m_strSvilCode;     // 大字コード小字コード
                 /* 一行目の項目数・項目内容のチェックが終わったらデータレコード２行目以降を読み出す */
                 List<string> objChihan = new List<string>();                         // 地番リスト
                 List<int> objSenbun = new List<int>();                               // 線分種別リスト
@@ -383,8 +383,11 @@ namespace FormatChecker
                 {
                     objProcInfo.m_objGaikuTenJyoutai0List.Add(strKey);
                 }
-                // objChihan[0] throws when the block has no point records; the code relies on
-                // every header being followed by at least one point.
+                // 筆界点名称が１つも取れなかったレコードは街区図形をつなげないので、数えずに次へ
+                if (objChihan.Count == 0)
+                {
+                    continue;
+                }
                 if (strStartTen == "")
                 {
                     strStartTen = objChihan[0];   // チェックここから

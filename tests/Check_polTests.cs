@@ -44,5 +44,16 @@ namespace FormatChecker.Tests
             Assert.Empty(TestUtil.Logged(objProcInfo));
             Assert.Single(objProcInfo.m_objGaikuKouseiChibanList);
         }
+
+        // 崩れたレコードは指摘して、後に続く街区図形（地番１２３）を調べ終える
+        [Theory]
+        [InlineData("", "pol,1,,記録されている項目数が正しくありません。")]                                           // 先頭行が空
+        [InlineData("１２２,1|,0", "pol,2,筆界点名称,データが格納されていません。[所在地番 \"001 000 １２２\"]")]     // 筆界点名称が全て空
+        public void Gaiku_BrokenRecord_LoggedAndNextBlockChecked(string strBroken, string strExpected)
+        {
+            PROCINFO objProcInfo = RunGaiku(Pol(strBroken + "|１２３,5|Ｐ１,1|Ｐ２,1|Ｐ３,1|Ｐ４,1|Ｐ１,0"), null);
+            Assert.Contains(strExpected, TestUtil.Logged(objProcInfo));
+            Assert.Equal(new[] { "001|000|１２３" }, objProcInfo.m_objGaikuKouseiChibanList.Single().m_objChibanList);
+        }
     }
 }

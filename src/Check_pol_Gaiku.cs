@@ -214,7 +214,7 @@ namespace FormatChecker
                     {
                         isError = true;
                     }
-                    if (iKouseisenType == 0)
+                    if (objProcInfo.m_objFudeTenDic.ContainsKey(strTenName) && (objProcInfo.m_objFudeTenDic[strTenName].m_iTenJyoutai == 0))     // 点の状態が 0（表示点（新規））の筆界点がある
                     {
                         isTenJyoutai = true;
                     }
@@ -379,7 +379,7 @@ namespace FormatChecker
                     }
                 }
                 // 筆図形はなくても街区図形は存在することあり
-                if ((isError == true) || (isTenJyoutai == true))
+                if (((isError == true) || (isTenJyoutai == true)) && (objProcInfo.m_objGaikuTenJyoutai0List.Contains(strKey) == false))
                 {
                     objProcInfo.m_objGaikuTenJyoutai0List.Add(strKey);
                 }

@@ -55,5 +55,17 @@ namespace FormatChecker.Tests
             Assert.Contains(strExpected, TestUtil.Logged(objProcInfo));
             Assert.Equal(new[] { "001|000|１２３" }, objProcInfo.m_objGaikuKouseiChibanList.Single().m_objChibanList);
         }
+
+        // 点の状態が 0 の筆界点を持つ地番だけを、２レコードに分かれていても１度だけ控える
+        [Theory]
+        [InlineData("0", 1)]
+        [InlineData("1", 0)]
+        public void Gaiku_TenJyoutai0List_ByPointState(string strJyoutai, int iExpected)
+        {
+            string[] pnt = TestUtil.Gaiku()["pnt"].Select(l => l.Substring(0, l.LastIndexOf(',') + 1) + strJyoutai).ToArray();
+            PROCINFO objProcInfo = RunGaiku(Pol("１２３,3|Ｐ１,1|Ｐ２,1|Ｐ３,0|１２３,3|Ｐ３,1|Ｐ４,1|Ｐ１,0"), pnt);
+            Assert.Empty(TestUtil.Logged(objProcInfo));
+            Assert.Equal(Enumerable.Repeat("001|000|１２３", iExpected), objProcInfo.m_objGaikuTenJyoutai0List);
+        }
     }
 }

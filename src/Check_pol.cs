@@ -289,12 +289,12 @@ namespace FormatChecker
 
 
                         // 多角形チェック
-                        iRet = CheckComFunc.GeometricCheckOfFudeAre(true, listPoints, listSenbunShubetu);
-                        if ((iRet == 2) || (iRet == 3))
+                        int iGeoRet = CheckComFunc.GeometricCheckOfFudeAre(true, listPoints, listSenbunShubetu);
+                        if ((iGeoRet == 2) || (iGeoRet == 3))
                         {
                             LogInfo.LogWrite(LogInfo.InspNo.筆界点＿筆長狭物図形情報チェック, LogInfo.ErrorKind.エラー, Extension, iKeyLine, "筆界点名称", LogInfo.ErrMess.筆図形が左回りで構成されています, strKeyItem);
                         }
-                        if ((iRet == 1) || (iRet == 3))
+                        if ((iGeoRet == 1) || (iGeoRet == 3))
                         {
                             LogInfo.LogWrite(LogInfo.InspNo.筆界点＿筆長狭物図形情報チェック, LogInfo.ErrorKind.エラー, Extension, iKeyLine, "筆界点名称", LogInfo.ErrMess.図形の構成が正しくありません, strKeyItem);
                         }

@@ -240,8 +240,8 @@ namespace FormatChecker
                     {
                         LogInfo.LogWrite(LogInfo.InspNo.ポリゴン構成チェック, LogInfo.ErrorKind.エラー, Extension, nStartRecord, "線分種別", LogInfo.ErrMess.筆図形の終点の線分種別が0最終点＿となっていません, strFudeInfo);
                     }
-                    iRetCode = CheckComFunc.GeometricCheckOfFudeAre(false, objTen, objSenbun);
-                    if (iRetCode == (int)1)
+                    int iGeoRet = CheckComFunc.GeometricCheckOfFudeAre(false, objTen, objSenbun);
+                    if (iGeoRet == (int)1)
                     {
                         LogInfo.LogWrite(LogInfo.InspNo.筆界点＿筆長狭物図形情報チェック, LogInfo.ErrorKind.エラー, Extension, nChum, "筆界点名称", LogInfo.ErrMess.図形の構成が正しくありません, strFudeInfo);
                     }

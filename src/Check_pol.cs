@@ -534,10 +534,12 @@ namespace FormatChecker
             else if (!int.TryParse(items[iCheckNum], out iWrk))
             {
                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "線分種別", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります, strKeyItem);
+                iErrCnt++;
             }
             else if (!SenbunShubetuList.Contains(items[iCheckNum]))
             {
                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "線分種別", LogInfo.ErrMess.記録されている値が指定範囲外です, strKeyItem);
+                iErrCnt++;
             }
             else
             {

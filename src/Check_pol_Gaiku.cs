@@ -606,14 +606,13 @@ namespace FormatChecker
         }
 
         /// <summary>
-        /// Checks one boundary point record: the point name and the line type. The return value
-        /// counts only the errors that make the point unusable, so a bad line type is logged but
-        /// not counted.
+        /// 筆界点１レコード（筆界点名称と線分種別）をチェックする。戻り値は図形の構成チェックを止める誤りの数で、
+        /// 線分種別の誤りも数える
         /// </summary>
         private static int CheckFudekaiRecord(ref PROCINFO objProcInfo, CF2InfoFileInput objFileInput, string[] items, string strKeyItem, out string strTenName, out int iSenbunShubetu, out POINT objPoint)
         {
             strTenName = "";
-            // Line type stays 0 on any error, and the caller treats 0 as a line-type-0 point.
+            // 線分種別に誤りがあれば 0 のまま返すが、誤りとして数えるので呼び出し側は図形の構成チェックをしない
             iSenbunShubetu = 0;
             objPoint = new POINT();
             int cnt = items.GetLength(0) - 1;
@@ -674,14 +673,17 @@ namespace FormatChecker
             if (items[index].Equals(""))
             {
                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "線分種別", LogInfo.ErrMess.データが格納されていません, strKeyItem);
+                TenCount++;
             }
             else if (!int.TryParse(items[index], out Senbun))
             {
                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "線分種別", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります, strKeyItem);
+                TenCount++;
             }
             else if (!SenbunShubetuList.Contains(items[index]))
             {
                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "線分種別", LogInfo.ErrMess.記録されている値が指定範囲外です, strKeyItem);
+                TenCount++;
             }
             else
             {

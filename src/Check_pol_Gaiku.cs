@@ -409,8 +409,9 @@ namespace FormatChecker
                         LogInfo.LogWrite(LogInfo.InspNo.ポリゴン構成チェック, LogInfo.ErrorKind.エラー, Extension, nEndRecord, "筆界点名称", LogInfo.ErrMess.街区図形の始点と終点の名称が異なります, strFudeInfo);
                         isKouseiError = true;                                     // ポリゴン構成関連で以下のチェックを飛ばすため
                         strStartTen = objChihan[0];   // チェックここから
-                        strChiban = "";
+                        strChiban = objChihan[objChihan.Count - 1];
                         nEndRecord = nChum;
+                        tiInfo.m_objChibanList.RemoveAt(tiInfo.m_objChibanList.Count - 1);     // 上で加えたこのレコードの地番は新しい街区図形の方に入れる
                         objProcInfo.m_objGaikuKouseiChibanList.Add(tiInfo);
                         tiInfo.Init();
                         tiInfo.m_iStartRecNo = nChum;

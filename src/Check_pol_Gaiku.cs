@@ -150,7 +150,7 @@ namespace FormatChecker
                     {
                         if (nOKZohuKai[strKey] != nWriteCnt)
                         {
-                            LogInfo.LogWrite(LogInfo.InspNo.筆長狭物図形地番重複チェック, LogInfo.ErrorKind.エラー, Extension, j, "地番", LogInfo.ErrMess.街区図形の地番が重複しています, strFudeInfo);
+                            LogInfo.LogWrite(LogInfo.InspNo.筆長狭物図形地番重複チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "地番", LogInfo.ErrMess.街区図形の地番が重複しています, strFudeInfo);
                         }
                     }
                     else

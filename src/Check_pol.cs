@@ -73,7 +73,7 @@ namespace FormatChecker
             if (iRtn < 0)
             {
                 LogInfo.LogWrite(LogInfo.InspNo.ファイル存在チェック, LogInfo.ErrorKind.エラー, Extension, 0, "ファイル", LogInfo.ErrMess.ファイルオープン異常, "");
-                return 0;
+                return -1;
             }
             objInfoFileInput.Initialize();
 

@@ -63,7 +63,7 @@ namespace FormatChecker
             if (iRet < (int)0)
             {
                 LogInfo.LogWrite(LogInfo.InspNo.ファイル存在チェック, LogInfo.ErrorKind.エラー, Extension, 0, "ファイル", LogInfo.ErrMess.ファイルオープン異常);
-                return 0;                    // 重大なエラー
+                return -1;                   // 重大なエラー
             }
             objFileInput.Initialize();
             iRetCode = 0;

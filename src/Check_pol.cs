@@ -442,7 +442,7 @@ namespace FormatChecker
                 objFudeInfo.m_iFudeTenNo = int.MaxValue;
                 iErrCnt++;
             }
-            else if (!CheckComFunc.IsNumber(items[iCheckNum]))
+            else if (!CheckComFunc.IsNumber(items[iCheckNum]) || !int.TryParse(items[iCheckNum], out _))     // Int32 に収まらない数字も型の誤り
             {
                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "筆界点数", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります, strKeyItem);
                 objFudeInfo.m_iFudeTenNo = int.MaxValue;

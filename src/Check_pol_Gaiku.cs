@@ -592,15 +592,13 @@ namespace FormatChecker
                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "筆界点数", LogInfo.ErrMess.データが格納されていません, strKeyItem);
                 ErrCount++;
             }
-            else if (!CheckComFunc.IsNumber(items[index]))
+            else if (!CheckComFunc.IsNumber(items[index]) || !int.TryParse(items[index], out _))     // Int32 に収まらない数字も型の誤り
             {
                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "筆界点数", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります, strKeyItem);
                 ErrCount++;
             }
             else
             {
-                // IsNumber passes first, yet a value beyond Int32 range would still make
-                // Convert.ToInt32 throw.
                 objFudeInfo.m_iFudeTenNo = Convert.ToInt32(items[index]);
             }
             return ErrCount;

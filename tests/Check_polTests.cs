@@ -5,7 +5,7 @@ using Xunit;
 namespace FormatChecker.Tests
 {
     /// <summary>
-    /// 筆・長狭物図形情報（pol）：Check_pol_Gaiku（街区）の街区図形の構成
+    /// 筆・長狭物図形情報（pol）：Check_pol_Gaiku（街区）の街区図形の構成と、Check_pol（一般）と共通の筆界点数
     /// </summary>
     public class Check_polTests
     {
@@ -54,6 +54,25 @@ namespace FormatChecker.Tests
             PROCINFO objProcInfo = RunGaiku(Pol(strBroken + "|１２３,5|Ｐ１,1|Ｐ２,1|Ｐ３,1|Ｐ４,1|Ｐ１,0"), null);
             Assert.Contains(strExpected, TestUtil.Logged(objProcInfo));
             Assert.Equal(new[] { "001|000|１２３" }, objProcInfo.m_objGaikuKouseiChibanList.Single().m_objChibanList);
+        }
+
+        // 筆界点数が Int32 に収まらない数字でも、例外にせず型の誤りとして指摘する（一般・街区）
+        [Theory]
+        [InlineData(CheckDefine.DataType.一般地籍調査データ)]
+        [InlineData(CheckDefine.DataType.街区境界調査データ)]
+        public void FudeTenNo_BeyondInt32_Logged(CheckDefine.DataType eType)
+        {
+            string strDir = TestUtil.MakeFolder(new Dictionary<string, string[]> { { "pol", Pol("１２３,99999999999|Ｐ１,0") } });
+            PROCINFO objProcInfo = TestUtil.NewProcInfo(strDir, eType, "pol");
+            if (eType == CheckDefine.DataType.街区境界調査データ)
+            {
+                Check_pol_Gaiku.Check_pol_Gaiku_Exec(ref objProcInfo);
+            }
+            else
+            {
+                Check_pol.Check_pol_Exec(ref objProcInfo);
+            }
+            Assert.Contains("pol,1,筆界点数,記録されている値が指定のデータ型と異なります。[所在地番 \"001 000 １２３\"]", TestUtil.Logged(objProcInfo));
         }
 
         // 点の状態が 0 の筆界点を持つ地番だけを、２レコードに分かれていても１度だけ控える

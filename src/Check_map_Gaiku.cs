@@ -246,6 +246,7 @@ namespace FormatChecker
                         "地図番号",
                         LogInfo.ErrMess.記録されている値が指定のデータ型と異なります,
                         msg);
+                ret++;
             }
             else
             {

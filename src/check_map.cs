@@ -258,6 +258,7 @@ namespace FormatChecker
 				LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
 					"地図番号", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります,
 					sErrMapNoMes);
+				iErr++;
 			}
 			// 格納
 			else

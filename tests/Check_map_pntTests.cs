@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using Xunit;
+
+namespace FormatChecker.Tests
+{
+    /// <summary>
+    /// 地図番号情報（map）と筆界点情報（pnt）：Check_map・Check_map_Gaiku（図郭）と Check_pnt・Check_pnt_Gaiku（図郭線上の点）
+    /// </summary>
+    public class Check_map_pntTests
+    {
+        private const CheckDefine.DataType General = CheckDefine.DataType.一般地籍調査データ;
+        private const CheckDefine.DataType Gaiku = CheckDefine.DataType.街区境界調査データ;
+        private const string MapLabel = "[地図番号 \"Ａ０１１１－１\"]";
+
+        // 地図番号・縮尺・図郭の四隅（左下、左上、右上、右下の X,Y）・新旧区分を差し替えた地図番号情報
+        private static string MapRecord(string strMapNo, string strScale, string strCorners, string strKubun)
+        {
+            return string.Format("{0},{1},{2},某市,1,{3},２０１９０４,２０１９０５", strMapNo, strScale, strCorners, strKubun);
+        }
+
+        // map だけを実行対象にして地図番号情報チェックを直接呼ぶ（測地系は hed を読まずに入れる）
+        private static List<string> ExecMap(CheckDefine.DataType eType, int iSokuchi, out PROCINFO objProcInfo, params string[] map)
+        {
+            string strDir = TestUtil.MakeFolder(new Dictionary<string, string[]> { { "map", map } });
+            objProcInfo = TestUtil.NewProcInfo(strDir, eType, "map");
+            objProcInfo.m_objHeadInfo.m_iSokuchiSeika = iSokuchi;
+            if (eType == Gaiku)
+            {
+                Check_map_Gaiku.Check_map_Gaiku_Exec(ref objProcInfo);
+            }
+            else
+            {
+                Check_map.Check_map_Exec(ref objProcInfo);
+            }
+            return TestUtil.Logged(objProcInfo);
+        }
+
+        // 半角の地図番号は型違いとして数え、図郭を登録しない（２件目で例外にならない）
+        [Fact]
+        public void Gaiku_HalfWidthMapNos_CountedAndNotStored()
+        {
+            const string Corners = "0.000,0.000,150.000,0.000,150.000,200.000,0.000,200.000";
+            PROCINFO objProcInfo;
+            List<string> logged = ExecMap(Gaiku, 1, out objProcInfo,
+                MapRecord("A0111-1", "500", Corners, "1"), MapRecord("A0111-2", "500", Corners, "1"));
+            Assert.Equal(new[] { "map,1,地図番号,記録されている値が指定のデータ型と異なります。[地図番号 \"A0111-1\"]",
+                                 "map,2,地図番号,記録されている値が指定のデータ型と異なります。[地図番号 \"A0111-2\"]" }, logged);
+            Assert.Empty(objProcInfo.m_objMapInfoDic);
+        }
+    }
+}

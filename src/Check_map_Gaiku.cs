@@ -276,7 +276,7 @@ namespace FormatChecker
                             msg);
                 ret++;
             }
-            else if (!CheckComFunc.IsNumber(items[i]))
+            else if (!CheckComFunc.IsNumber(items[i]) || !Int16.TryParse(items[i], out _))
             {
                 //項目書式違反（データ型違反）
                 LogInfo.LogWrite(
@@ -291,8 +291,7 @@ namespace FormatChecker
             }
             else
             {
-                // The value must fit in a 16-bit signed integer (-32768 to 32767), or
-                // Convert.ToInt16 throws OverflowException.
+                // short に収まらない値は上のチェックで型違いとしてある
                 scale = System.Convert.ToInt16(items[i]);
                 //地図番号書式チェック
                 if (key != "")

@@ -291,7 +291,7 @@ namespace FormatChecker
 				iErr++;
 			}
 			// 整数チェック
-			else if (!CheckComFunc.IsNumber(items[c]))
+			else if (!CheckComFunc.IsNumber(items[c]) || !Int16.TryParse(items[c], out _))
 			{
 				LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
 					"縮尺", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります,
@@ -300,8 +300,7 @@ namespace FormatChecker
 			}
 			else
 			{
-				// Int16.Parse throws on values above 32767 even when IsNumber accepts them; the
-				// scale must fit in a short.
+				// short に収まらない値は上の整数チェックで型違いとしてある
 				iScale = Int16.Parse(items[c]);
 
 				// Format check against the scale runs only when the sheet number passed the

@@ -47,5 +47,17 @@ namespace FormatChecker.Tests
                                  "map,2,地図番号,記録されている値が指定のデータ型と異なります。[地図番号 \"A0111-2\"]" }, logged);
             Assert.Empty(objProcInfo.m_objMapInfoDic);
         }
+
+        // short に収まらない縮尺は例外で止まらず、縮尺の型違いになる
+        [Theory]
+        [InlineData(General)]
+        [InlineData(Gaiku)]
+        public void Scale_AboveShort_IsTypeError(CheckDefine.DataType eType)
+        {
+            PROCINFO objProcInfo;
+            List<string> logged = ExecMap(eType, 1, out objProcInfo,
+                MapRecord("Ａ０１１１－１", "40000", "0.000,0.000,150.000,0.000,150.000,200.000,0.000,200.000", "1"));
+            Assert.Equal(new[] { "map,1,縮尺,記録されている値が指定のデータ型と異なります。" + MapLabel }, logged);
+        }
     }
 }

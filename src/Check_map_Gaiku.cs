@@ -862,6 +862,7 @@ namespace FormatChecker
                 // for any scale below 1000. Example: scale 500 gives ZSC 0.5, so a 300×400 frame
                 // spans 150 in X and 200 in Y.
                 double ZSC = System.Convert.ToDouble(scale) / 1000;
+                // 座標は小数点以下3桁なので、差が 0.0005 未満なら同じ長さとみなす
                 // The size is checked only for datum 1 with code "1" and for datum 2 with code
                 // "2". Other combinations get no size check.
                 if (objProcInfo.m_objHeadInfo.m_iSokuchiSeika == 1)
@@ -869,7 +870,7 @@ namespace FormatChecker
                     if (optStr == "1")
                     {
                         //日本測地系で30’X40'ではない場合
-                        if (dblZukakuKX - dblZukakuZX != 300 * ZSC)
+                        if (Math.Abs(dblZukakuKX - dblZukakuZX - 300 * ZSC) >= 0.0005)
                         {
                             ret = 1;
                             LogInfo.LogWrite(
@@ -881,7 +882,7 @@ namespace FormatChecker
                                 LogInfo.ErrMess.図郭のサイズが30＿40で記録されていません,
                                 msg);
                         }
-                        else if (dblZukakuUX - dblZukakuRX != 300 * ZSC)
+                        else if (Math.Abs(dblZukakuUX - dblZukakuRX - 300 * ZSC) >= 0.0005)
                         {
                             ret = 1;
                             LogInfo.LogWrite(
@@ -894,7 +895,7 @@ namespace FormatChecker
                                 msg);
                         }
 
-                        if (dblZukakuRY - dblZukakuZY != 400 * ZSC)
+                        if (Math.Abs(dblZukakuRY - dblZukakuZY - 400 * ZSC) >= 0.0005)
                         {
                             ret = 1;
                             LogInfo.LogWrite(
@@ -906,7 +907,7 @@ namespace FormatChecker
                                 LogInfo.ErrMess.図郭のサイズが30＿40で記録されていません,
                                 msg);
                         }
-                        else if (dblZukakuUY - dblZukakuKY != 400 * ZSC)
+                        else if (Math.Abs(dblZukakuUY - dblZukakuKY - 400 * ZSC) >= 0.0005)
                         {
                             ret = 1;
                             LogInfo.LogWrite(
@@ -923,7 +924,7 @@ namespace FormatChecker
                         // either from the fields or from the edges above.
                         if (ret == 0)
                         {
-                            if (dblZukakuUX - dblZukakuZX != 300 * ZSC)
+                            if (Math.Abs(dblZukakuUX - dblZukakuZX - 300 * ZSC) >= 0.0005)
                             {
                                 ret = 1;
                                 LogInfo.LogWrite(
@@ -935,7 +936,7 @@ namespace FormatChecker
                                     LogInfo.ErrMess.図郭のサイズが30＿40で記録されていません,
                                     msg);
                             }
-                            if (dblZukakuUY - dblZukakuZY != 400 * ZSC)
+                            if (Math.Abs(dblZukakuUY - dblZukakuZY - 400 * ZSC) >= 0.0005)
                             {
                                 ret = 1;
                                 LogInfo.LogWrite(
@@ -956,13 +957,13 @@ namespace FormatChecker
                     // is decided by the X spans. At scale 500 that is 150×200 or 125×175.
                     if (optStr == "2")
                     {
-                        if (dblZukakuKX - dblZukakuZX == 300 * ZSC &&
-                            dblZukakuUX - dblZukakuRX == 300 * ZSC &&
-                            dblZukakuUX - dblZukakuZX == 300 * ZSC)
+                        if (Math.Abs(dblZukakuKX - dblZukakuZX - 300 * ZSC) < 0.0005 &&
+                            Math.Abs(dblZukakuUX - dblZukakuRX - 300 * ZSC) < 0.0005 &&
+                            Math.Abs(dblZukakuUX - dblZukakuZX - 300 * ZSC) < 0.0005)
                         {
-                            if (dblZukakuRY - dblZukakuZY != 400 * ZSC ||
-                                dblZukakuUY - dblZukakuKY != 400 * ZSC ||
-                                dblZukakuUY - dblZukakuZY != 400 * ZSC)
+                            if (Math.Abs(dblZukakuRY - dblZukakuZY - 400 * ZSC) >= 0.0005 ||
+                                Math.Abs(dblZukakuUY - dblZukakuKY - 400 * ZSC) >= 0.0005 ||
+                                Math.Abs(dblZukakuUY - dblZukakuZY - 400 * ZSC) >= 0.0005)
                             {
                                 //世界測地系の場合
                                 LogInfo.LogWrite(
@@ -976,13 +977,13 @@ namespace FormatChecker
                                 ret = 1;
                             }
                         }
-                        else if (dblZukakuKX - dblZukakuZX == 250 * ZSC &&
-                        dblZukakuUX - dblZukakuRX == 250 * ZSC &&
-                        dblZukakuUX - dblZukakuZX == 250 * ZSC)
+                        else if (Math.Abs(dblZukakuKX - dblZukakuZX - 250 * ZSC) < 0.0005 &&
+                        Math.Abs(dblZukakuUX - dblZukakuRX - 250 * ZSC) < 0.0005 &&
+                        Math.Abs(dblZukakuUX - dblZukakuZX - 250 * ZSC) < 0.0005)
                         {
-                            if (dblZukakuRY - dblZukakuZY != 350 * ZSC ||
-                                dblZukakuUY - dblZukakuKY != 350 * ZSC ||
-                                dblZukakuUY - dblZukakuZY != 350 * ZSC)
+                            if (Math.Abs(dblZukakuRY - dblZukakuZY - 350 * ZSC) >= 0.0005 ||
+                                Math.Abs(dblZukakuUY - dblZukakuKY - 350 * ZSC) >= 0.0005 ||
+                                Math.Abs(dblZukakuUY - dblZukakuZY - 350 * ZSC) >= 0.0005)
                             {
                                 //世界測地系の場合
                                 LogInfo.LogWrite(
@@ -1010,13 +1011,13 @@ namespace FormatChecker
                                        msg);
                             ret = 1;
                             // エラー時のみ出力
-                            if (dblZukakuRY - dblZukakuZY != 350 * ZSC ||
-                                        dblZukakuUY - dblZukakuKY != 350 * ZSC ||
-                                        dblZukakuUY - dblZukakuZY != 350 * ZSC)
+                            if (Math.Abs(dblZukakuRY - dblZukakuZY - 350 * ZSC) >= 0.0005 ||
+                                        Math.Abs(dblZukakuUY - dblZukakuKY - 350 * ZSC) >= 0.0005 ||
+                                        Math.Abs(dblZukakuUY - dblZukakuZY - 350 * ZSC) >= 0.0005)
                             {
-                                if (dblZukakuRY - dblZukakuZY != 400 * ZSC ||
-                                        dblZukakuUY - dblZukakuKY != 400 * ZSC ||
-                                        dblZukakuUY - dblZukakuZY != 400 * ZSC)
+                                if (Math.Abs(dblZukakuRY - dblZukakuZY - 400 * ZSC) >= 0.0005 ||
+                                        Math.Abs(dblZukakuUY - dblZukakuKY - 400 * ZSC) >= 0.0005 ||
+                                        Math.Abs(dblZukakuUY - dblZukakuZY - 400 * ZSC) >= 0.0005)
                                 {
                                     //世界測地系の場合
                                     LogInfo.LogWrite(

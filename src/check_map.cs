@@ -754,13 +754,14 @@ namespace FormatChecker
 				// example, scale 500 gives 0.5, so a 30 by 40 sheet must span 150 in X and 200 in
 				// Y.
 				System.Double dKokunDistance = System.Convert.ToDouble(iScale) / (double)1000;
+				// 座標は小数点以下3桁なので、差が 0.0005 未満なら同じ長さとみなす
 
 				// 日本測地系は30分40分、世界測地系は30分40分・25分35分の図郭のみ存在する
 				// 上記以外はエラー。そして世界測地系の図郭がどの経緯度でも成立するようにチェックが必要（11/14修正）
 				if (objProcInfo.m_objHeadInfo.m_iSokuchiSeika == 1 && strMapNoKubun == "1")
 				{
 					// 図郭X
-					if ((dYX - dZX) != (300 * dKokunDistance))
+					if (Math.Abs((dYX - dZX) - (300 * dKokunDistance)) >= 0.0005)
 					{
 						iErr = 1;
 						// 理由コードが取得できなかったメッセージを自己生成
@@ -768,7 +769,7 @@ namespace FormatChecker
 							"図郭Ｘ座標", LogInfo.ErrMess.図郭のサイズが30＿40で記録されていません,
 							sErrMapNoMes);
 					}
-					else if ((dVX - dWX) != (300 * dKokunDistance))
+					else if (Math.Abs((dVX - dWX) - (300 * dKokunDistance)) >= 0.0005)
 					{
 						iErr = 1;
 						// 理由コードが取得できなかったメッセージを自己生成
@@ -778,14 +779,14 @@ namespace FormatChecker
 					}
 
 					// 図郭Y
-					if ((dWY - dZY) != (400 * dKokunDistance))
+					if (Math.Abs((dWY - dZY) - (400 * dKokunDistance)) >= 0.0005)
 					{
 						iErr = 1;
 						LogInfo.LogWrite(LogInfo.InspNo.図郭サイズチェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
 							"図郭Ｙ座標", LogInfo.ErrMess.図郭のサイズが30＿40で記録されていません,
 							sErrMapNoMes);
 					}
-					else if ((dVY - dYY) != (400 * dKokunDistance))
+					else if (Math.Abs((dVY - dYY) - (400 * dKokunDistance)) >= 0.0005)
 					{
 						iErr = 1;
 						LogInfo.LogWrite(LogInfo.InspNo.図郭サイズチェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
@@ -797,14 +798,14 @@ namespace FormatChecker
 					// corner produces one size message per axis rather than two.
 					if (iErr == 0)
 					{
-						if ((dVX - dZX) != (300 * dKokunDistance))
+						if (Math.Abs((dVX - dZX) - (300 * dKokunDistance)) >= 0.0005)
 						{
 							iErr = 1;
 							LogInfo.LogWrite(LogInfo.InspNo.図郭サイズチェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
 								"図郭Ｘ座標", LogInfo.ErrMess.図郭のサイズが30＿40で記録されていません,
 								sErrMapNoMes);
 						}
-						if ((dVY - dZY) != (400 * dKokunDistance))
+						if (Math.Abs((dVY - dZY) - (400 * dKokunDistance)) >= 0.0005)
 						{
 							iErr = 1;
 							LogInfo.LogWrite(LogInfo.InspNo.図郭サイズチェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
@@ -816,13 +817,13 @@ namespace FormatChecker
 				else if (objProcInfo.m_objHeadInfo.m_iSokuchiSeika == 2 && strMapNoKubun == "2")
 				{
 					// 世界測地系で縮尺30千の時、30＿40と25＿35の両方用がある
-					if ((dYX - dZX) == (300 * dKokunDistance)
-					&& (dVX - dWX) == (300 * dKokunDistance)
-					&& (dVX - dZX) == (300 * dKokunDistance))
+					if (Math.Abs((dYX - dZX) - (300 * dKokunDistance)) < 0.0005
+					&& Math.Abs((dVX - dWX) - (300 * dKokunDistance)) < 0.0005
+					&& Math.Abs((dVX - dZX) - (300 * dKokunDistance)) < 0.0005)
 					{
-						if ((dWY - dZY) != (400 * dKokunDistance)
-						|| (dVY - dYY) != (400 * dKokunDistance)
-						|| (dVY - dZY) != (400 * dKokunDistance))
+						if (Math.Abs((dWY - dZY) - (400 * dKokunDistance)) >= 0.0005
+						|| Math.Abs((dVY - dYY) - (400 * dKokunDistance)) >= 0.0005
+						|| Math.Abs((dVY - dZY) - (400 * dKokunDistance)) >= 0.0005)
 						{
 							// 理由コードが取得できなかったメッセージを自己生成
 							LogInfo.LogWrite(LogInfo.InspNo.図郭サイズチェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
@@ -831,13 +832,13 @@ namespace FormatChecker
 							iErr = 1;
 						}
 					}
-					else if ((dYX - dZX) == (250 * dKokunDistance)
-					&& (dVX - dWX) == (250 * dKokunDistance)
-					&& (dVX - dZX) == (250 * dKokunDistance))
+					else if (Math.Abs((dYX - dZX) - (250 * dKokunDistance)) < 0.0005
+					&& Math.Abs((dVX - dWX) - (250 * dKokunDistance)) < 0.0005
+					&& Math.Abs((dVX - dZX) - (250 * dKokunDistance)) < 0.0005)
 					{
-						if ((dWY - dZY) != (350 * dKokunDistance)
-						|| (dVY - dYY) != (350 * dKokunDistance)
-						|| (dVY - dZY) != (350 * dKokunDistance))
+						if (Math.Abs((dWY - dZY) - (350 * dKokunDistance)) >= 0.0005
+						|| Math.Abs((dVY - dYY) - (350 * dKokunDistance)) >= 0.0005
+						|| Math.Abs((dVY - dZY) - (350 * dKokunDistance)) >= 0.0005)
 						{
 							// 理由コードが取得できなかったメッセージを自己生成
 							// =[地図].[縮尺]のサイズが30＿40もしくは25＿35で記録されていません
@@ -859,13 +860,13 @@ namespace FormatChecker
 
 						// Neither X span matched. A Y message is added only when Y fits neither
 						// 350 nor 400; the X message is always logged here.
-						if ((dWY - dZY) != (350 * dKokunDistance)
-							|| (dVY - dYY) != (350 * dKokunDistance)
-							|| (dVY - dZY) != (350 * dKokunDistance))
+						if (Math.Abs((dWY - dZY) - (350 * dKokunDistance)) >= 0.0005
+							|| Math.Abs((dVY - dYY) - (350 * dKokunDistance)) >= 0.0005
+							|| Math.Abs((dVY - dZY) - (350 * dKokunDistance)) >= 0.0005)
 						{
-							if ((dWY - dZY) != (400 * dKokunDistance)
-							|| (dVY - dYY) != (400 * dKokunDistance)
-							|| (dVY - dZY) != (400 * dKokunDistance))
+							if (Math.Abs((dWY - dZY) - (400 * dKokunDistance)) >= 0.0005
+							|| Math.Abs((dVY - dYY) - (400 * dKokunDistance)) >= 0.0005
+							|| Math.Abs((dVY - dZY) - (400 * dKokunDistance)) >= 0.0005)
 							{
 								// 理由コードが取得できなかったメッセージを自己生成
 								// =[地図].[縮尺]のサイズが30＿40もしくは25＿35で記録されていません

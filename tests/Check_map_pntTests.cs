@@ -59,5 +59,18 @@ namespace FormatChecker.Tests
                 MapRecord("Ａ０１１１－１", "40000", "0.000,0.000,150.000,0.000,150.000,200.000,0.000,200.000", "1"));
             Assert.Equal(new[] { "map,1,縮尺,記録されている値が指定のデータ型と異なります。" + MapLabel }, logged);
         }
+
+        // 小数部のある四隅でも、正しい大きさ（縮尺 500 で 150×200）の図郭は指摘なく登録される
+        [Theory]
+        [InlineData(1, "1")]
+        [InlineData(2, "2")]
+        public void General_FrameWithDecimalCorners_Stored(int iSokuchi, string strKubun)
+        {
+            PROCINFO objProcInfo;
+            List<string> logged = ExecMap(General, iSokuchi, out objProcInfo,
+                MapRecord("Ａ０１１１－１", "500", "106.047,56.004,256.047,56.004,256.047,256.004,106.047,256.004", strKubun));
+            Assert.Empty(logged);
+            Assert.True(objProcInfo.m_objMapInfoDic.ContainsKey("Ａ０１１１－１"));
+        }
     }
 }

@@ -341,11 +341,10 @@ namespace FormatChecker
                 }
 
                 // 筆界点が図郭点すべて図郭線上にあるかチェック
-                if(items[iColIndex].Equals("2") && !double.IsNaN(dX) && !double.IsNaN(dY))
+                if(items[iColIndex].Equals("2") && !double.IsNaN(dX) && !double.IsNaN(dY) && objProcInfo.m_objMapInfoDic.Count > 0)
                 {
                     bool bFlag = false;
-                    // Unlike the inside test above, this runs without checking that a map file was
-                    // present.
+                    // 図郭外チェックと同じく、図郭が１つも無ければチェックしない
                     foreach(string key in objProcInfo.m_objMapInfoDic.Keys)
                     {
                         POINT[] zukakuArray = objProcInfo.m_objMapInfoDic[key];

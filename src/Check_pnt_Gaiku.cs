@@ -306,7 +306,7 @@ namespace FormatChecker
                 }
 
                 // ★★地図名座標値座標点名表とのチェック（チェック数：１） 
-                if ( items[iItem].Equals("2") && !Double.IsNaN(dX) && !Double.IsNaN(dY) )
+                if ( items[iItem].Equals("2") && !Double.IsNaN(dX) && !Double.IsNaN(dY) && objProcInfo.m_objMapInfoDic.Count > 0 )
                 {
                     bool bRet_Chk = false;
                     foreach ( string strMapNo in objProcInfo.m_objMapInfoDic.Keys )

@@ -72,5 +72,24 @@ namespace FormatChecker.Tests
             Assert.Empty(logged);
             Assert.True(objProcInfo.m_objMapInfoDic.ContainsKey("Ａ０１１１－１"));
         }
+
+        // 地図番号情報の無い実行では、区分 2 の筆界点を図郭線上にないとしない
+        [Theory]
+        [InlineData(General, "Ｐ１,10.000,10.000,,2,1,1,２０１９０４,1,1,")]
+        [InlineData(Gaiku, "Ｐ１,10.000,10.000,,2,1,1,２０１９０４,1,1,,0")]
+        public void PointOfDivision2_WithoutMap_NotReported(CheckDefine.DataType eType, string strPnt)
+        {
+            string strDir = TestUtil.MakeFolder(new Dictionary<string, string[]> { { "pnt", new[] { strPnt } } });
+            PROCINFO objProcInfo = TestUtil.NewProcInfo(strDir, eType, "pnt");
+            if (eType == Gaiku)
+            {
+                Check_pnt_Gaiku.Check_pnt_Gaiku_Exec(ref objProcInfo);
+            }
+            else
+            {
+                Check_pnt.Check_pnt_Exec(ref objProcInfo);
+            }
+            Assert.Empty(TestUtil.Logged(objProcInfo));
+        }
     }
 }

@@ -524,11 +524,10 @@ namespace FormatChecker
                 }
 
                 // The key is built from the parsed doubles, so "100.0" and "100.000" count as the
-                // same point. When a coordinate failed to parse, NaN is used in the key, so every
-                // such row with a name shares a key and later ones are flagged as duplicate
-                // coordinates.
+                // same point.
+                // 座標が未記録・不正（NaN）の行は座標重複チェックをしない
                 string key = string.Format("{0} {1}", dX.ToString(), dY.ToString());
-                if(m_objZahyouList.Contains(key))
+                if(!double.IsNaN(dX) && !double.IsNaN(dY) && m_objZahyouList.Contains(key))
                 {
                     LogInfo.LogWrite(LogInfo.InspNo.筆界点同一座標チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "筆界点座標", LogInfo.ErrMess.筆界点座標値が重複しています, strMess);
                 }

@@ -501,7 +501,7 @@ namespace FormatChecker
                 // m_objZahyouList is static and cleared only at the start of each file run, so
                 // duplicates are found across all records of one file. List.Contains is a linear
                 // scan, so this check grows quadratically with the record count.
-                if ( m_objZahyouList.Contains(strXY) )
+                if ( !Double.IsNaN(dX) && !Double.IsNaN(dY) && m_objZahyouList.Contains(strXY) )
                 {
                     LogInfo.LogWrite(LogInfo.InspNo.筆界点同一座標チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "筆界点座標",
                                      LogInfo.ErrMess.筆界点座標値が重複しています, strMsg);

@@ -78,7 +78,6 @@ namespace FormatChecker
             GAIKUCHIBANKOUSEIINFO tiInfo = new GAIKUCHIBANKOUSEIINFO();
             bool isKouseiError = false;             // ポリゴン構成エラー
 
-            int j = 0;
             int k = 0;
             int nChum = 0;
             // Progress is updated every hundredth of the file; for files under 100 lines nCheckCnt
@@ -158,7 +157,6 @@ namespace FormatChecker
                         nOKZohuKai.Add(strKey, nWriteCnt);
                     }
                 }
-                j = objFileInput.RecordNum;
                 nChum = objFileInput.RecordNum;
                 var iOoazaCd = fInfo.m_strLvilCode + " " + fInfo.m_strSvilCode;     // 大字コード小字コード
                 /* 一行目の項目数・項目内容のチェックが終わったらデータレコード２行目以降を読み出す */

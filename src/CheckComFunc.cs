@@ -781,7 +781,7 @@ namespace FormatChecker
         /// <param name="objPointList"></param>
         /// <param name="objSenbunShubetuInfoList"></param>
         /// <returns></returns>
-        public static int GeometricCheckOfFudeAre(bool bMode, List<POINT> objPointList, List<int> objSenbunShubetuInfoList)
+        public static int GeometricCheckOfFudeArea(bool bMode, List<POINT> objPointList, List<int> objSenbunShubetuInfoList)
         {
             int iRet = 0;
 

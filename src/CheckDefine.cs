@@ -43,7 +43,7 @@ namespace FormatChecker
         /// <summary>
         /// チェック処理の取消フラグ
         /// </summary>
-        public static bool m_bExecCancekFlag = false;
+        public static bool m_bExecCancelFlag = false;
 
         /// <summary>
         /// プログレスバー用BackgroundWorker
@@ -53,7 +53,7 @@ namespace FormatChecker
         /// <summary>
         /// 全体での判定　チェック途中はチェック未
         /// </summary>
-        public static CheckStatus m_ChkcRet = CheckStatus.未チェック;
+        public static CheckStatus m_ChkRet = CheckStatus.未チェック;
 
         /// <summary>
         /// エラー有無判定　エラーなしの場合はTrue

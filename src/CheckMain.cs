@@ -284,7 +284,7 @@ namespace FormatChecker
 
             // Cancel only raises a flag. The runners poll it between file checks, so a check
             // already in progress runs to its end unless it polls the flag itself.
-            obj.ExecCanecelEvent += ObjProgressDlg_ExecCanecelEvent;
+            obj.ExecCancelEvent += ObjProgressDlg_ExecCancelEvent;
             obj.ShowDialog();
             obj.Dispose();
 
@@ -294,17 +294,17 @@ namespace FormatChecker
             {
                 //エラー件数が０件だった場合は、チェック結果確認不要の為、メッセージを表示し、終了
                 MessageBox.Show("エラーデータは、ありませんでした。", "チェック結果", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                CheckDefine.m_ChkcRet = CheckStatus.チェック済_エラーなし_成績表なし;
+                CheckDefine.m_ChkRet = CheckStatus.チェック済_エラーなし_成績表なし;
 
                 // On the no-error path, the result list is produced here rather than in DoWork.
                 // That is why the "成績表あり" status is set only after the report call.
                 if (CheckDefine.m_objProcInfo.m_bKensaKekkaOutFlag)
                 {
                     CheckReport.InspResultList(CheckDefine.m_objProcInfo);  //検査結果一覧
-                    CheckDefine.m_ChkcRet = CheckStatus.チェック済_エラーなし_成績表あり;
+                    CheckDefine.m_ChkRet = CheckStatus.チェック済_エラーなし_成績表あり;
                 }
             }
-            return CheckDefine.m_ChkcRet;
+            return CheckDefine.m_ChkRet;
         }
 
         #endregion 公開メソッド
@@ -323,7 +323,7 @@ namespace FormatChecker
             // The worker is stored globally, so code outside this method can reach it through
             // CheckDefine.
             CheckDefine.m_objBgw = (System.ComponentModel.BackgroundWorker)sender;
-            CheckDefine.m_bExecCancekFlag = false;
+            CheckDefine.m_bExecCancelFlag = false;
             CheckDefine.m_bNotError = false;
 
             //規定
@@ -339,10 +339,10 @@ namespace FormatChecker
             }
 
             //初期化
-            CheckDefine.m_ChkcRet = CheckStatus.未チェック;
+            CheckDefine.m_ChkRet = CheckStatus.未チェック;
 
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return;
             }
@@ -366,7 +366,7 @@ namespace FormatChecker
             CheckReport.CheckResultList();
 
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return;
             }
@@ -377,29 +377,29 @@ namespace FormatChecker
             if (CheckDefine.m_objProcInfo.m_bKensaKekkaOutFlag)
             {
                 CheckReport.InspResultList(CheckDefine.m_objProcInfo);  //検査結果一覧
-                CheckDefine.m_ChkcRet = CheckStatus.チェック済_エラーなし_成績表あり;
+                CheckDefine.m_ChkRet = CheckStatus.チェック済_エラーなし_成績表あり;
                 if (isError)
                 {
-                    CheckDefine.m_ChkcRet = CheckStatus.チェック済_エラーあり_成績表あり;
+                    CheckDefine.m_ChkRet = CheckStatus.チェック済_エラーあり_成績表あり;
                 }
                 //処理終了
                 if (!bRetCf)
                 {
-                    CheckDefine.m_ChkcRet = CheckStatus.未チェック_エラーあり_成績表あり;
+                    CheckDefine.m_ChkRet = CheckStatus.未チェック_エラーあり_成績表あり;
                     return;
                 }
             }
             else
             {
-                CheckDefine.m_ChkcRet = CheckStatus.チェック済_エラーなし_成績表なし;
+                CheckDefine.m_ChkRet = CheckStatus.チェック済_エラーなし_成績表なし;
                 if (isError)
                 {
-                    CheckDefine.m_ChkcRet = CheckStatus.チェック済_エラーあり_成績表なし;
+                    CheckDefine.m_ChkRet = CheckStatus.チェック済_エラーあり_成績表なし;
                 }
                 //処理終了
                 if (!bRetCf)
                 {
-                    CheckDefine.m_ChkcRet = CheckStatus.未チェック_エラーあり_成績表なし;
+                    CheckDefine.m_ChkRet = CheckStatus.未チェック_エラーあり_成績表なし;
                 }
             }
         }
@@ -469,7 +469,7 @@ namespace FormatChecker
             Check_map.Check_map_Exec(ref CheckDefine.m_objProcInfo);
 
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return true;
             }
@@ -478,7 +478,7 @@ namespace FormatChecker
             Check_tcp.Check_tcp_Exec(ref CheckDefine.m_objProcInfo);
 
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return true;
             }
@@ -486,7 +486,7 @@ namespace FormatChecker
             //5.相互関係チェック(pnt)
             Check_pnt.Check_pnt_Exec(ref CheckDefine.m_objProcInfo);
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return true;
             }
@@ -495,7 +495,7 @@ namespace FormatChecker
             Check_pol.Check_pol_Exec(ref CheckDefine.m_objProcInfo);
 
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return true;
             }
@@ -504,7 +504,7 @@ namespace FormatChecker
             Check_atr.Check_atr_Exec(ref CheckDefine.m_objProcInfo);
 
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return true;
             }
@@ -537,7 +537,7 @@ namespace FormatChecker
             Check_und.Check_und_Exec(ref CheckDefine.m_objProcInfo);
 
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return true;
             }
@@ -546,7 +546,7 @@ namespace FormatChecker
             Check_cos.Check_cos_Exec(ref CheckDefine.m_objProcInfo);
 
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return true;
             }
@@ -618,7 +618,7 @@ namespace FormatChecker
             Check_map_Gaiku.Check_map_Gaiku_Exec(ref CheckDefine.m_objProcInfo);
 
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return true;
             }
@@ -627,7 +627,7 @@ namespace FormatChecker
             Check_tcp.Check_tcp_Exec(ref CheckDefine.m_objProcInfo);
 
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return true;
             }
@@ -636,7 +636,7 @@ namespace FormatChecker
             Check_pnt_Gaiku.Check_pnt_Gaiku_Exec(ref CheckDefine.m_objProcInfo);
 
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return true;
             }
@@ -645,7 +645,7 @@ namespace FormatChecker
             Check_pol_Gaiku.Check_pol_Gaiku_Exec(ref CheckDefine.m_objProcInfo);
 
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return true;
             }
@@ -654,7 +654,7 @@ namespace FormatChecker
             Check_atr_Gaiku.Check_atr_Gaiku_Exec(ref CheckDefine.m_objProcInfo);
 
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return true;
             }
@@ -685,7 +685,7 @@ namespace FormatChecker
             Check_und.Check_und_Exec(ref CheckDefine.m_objProcInfo);
 
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return true;
             }
@@ -694,7 +694,7 @@ namespace FormatChecker
             Check_cos.Check_cos_Exec(ref CheckDefine.m_objProcInfo);
 
             //中断ボタン押された場合は終了
-            if (CheckDefine.m_bExecCancekFlag)
+            if (CheckDefine.m_bExecCancelFlag)
             {
                 return true;
             }
@@ -709,10 +709,10 @@ namespace FormatChecker
         /// <summary>
         /// 中止ボタンが押された
         /// </summary>
-        static void ObjProgressDlg_ExecCanecelEvent()
+        static void ObjProgressDlg_ExecCancelEvent()
         {
             //中断フラグON
-            CheckDefine.m_bExecCancekFlag = true;
+            CheckDefine.m_bExecCancelFlag = true;
         }
     }
 }

@@ -80,7 +80,7 @@ namespace FormatChecker
                     for (int i = 0; i < iLogInfoCnt; i++)
                     {
                         //キャンセルボタンが押された場合
-                        if (CheckDefine.m_bExecCancekFlag == true)
+                        if (CheckDefine.m_bExecCancelFlag == true)
                         {
                             // A cancel stops reading further log entries; the check after the loop
                             // then closes without saving.
@@ -225,7 +225,7 @@ namespace FormatChecker
                     }
 
                     //キャンセルボタンが押された場合
-                    if (CheckDefine.m_bExecCancekFlag == false)
+                    if (CheckDefine.m_bExecCancelFlag == false)
                     {
                         //PrintRange()に与えるパラメタをRangeオブジェクトで設定
                         //パラメタを指定することで、印刷ページを指定できる
@@ -254,7 +254,7 @@ namespace FormatChecker
                 {
                     // Resets the cancel flag after a completed run so the next run is not
                     // cancelled at its start.
-                    CheckDefine.m_bExecCancekFlag = false;
+                    CheckDefine.m_bExecCancelFlag = false;
                     objXMLCom.CloseSaveExcel(out strError);
                     CheckDefine.m_objProcInfo.m_strErrorListPath = dstFilePath;
                     // Opens the saved file with the program Windows associates with .xlsx.

@@ -123,7 +123,7 @@ namespace FormatChecker
 			while (true)
 			{
 				/* 処理中止指示 */
-				if (CheckDefine.m_bExecCancekFlag)
+				if (CheckDefine.m_bExecCancelFlag)
 				{
 					// Cancelling still stores the count of records read so far and closes the file
 					// below.

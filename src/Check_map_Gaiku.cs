@@ -118,7 +118,7 @@ namespace FormatChecker
             {
                 // Cancelling stops at a record boundary. The count and close below still run, so
                 // m_iDataCnt holds only the records read so far.
-                if (CheckDefine.m_bExecCancekFlag)
+                if (CheckDefine.m_bExecCancelFlag)
                 {
                     break;
                 }

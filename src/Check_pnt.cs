@@ -106,7 +106,7 @@ namespace FormatChecker
             {
                 // Cancelling stops reading at once; the records read so far are still saved to
                 // m_iDataCnt and the file is closed.
-                if(CheckDefine.m_bExecCancekFlag) break;            // チェック中止ボタン・ESCキー押下
+                if(CheckDefine.m_bExecCancelFlag) break;            // チェック中止ボタン・ESCキー押下
 
                 iReadRet = FileInput.Read(out strBuf);
                 if(iReadRet < 0)

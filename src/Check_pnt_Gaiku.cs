@@ -96,7 +96,7 @@ namespace FormatChecker
             {
                 // Cancellation stops reading, but the records read so far are still counted and
                 // the file is closed.
-                if ( CheckDefine.m_bExecCancekFlag )
+                if ( CheckDefine.m_bExecCancelFlag )
                 {
                     break;
                 }

@@ -91,7 +91,7 @@ namespace FormatChecker
             int iLineChkNo = 0;
             while (true)
             {
-                if (CheckDefine.m_bExecCancekFlag)
+                if (CheckDefine.m_bExecCancelFlag)
                 {
                     break;
                 }
@@ -289,7 +289,7 @@ namespace FormatChecker
 
 
                         // 多角形チェック
-                        int iGeoRet = CheckComFunc.GeometricCheckOfFudeAre(true, listPoints, listSenbunShubetu);
+                        int iGeoRet = CheckComFunc.GeometricCheckOfFudeArea(true, listPoints, listSenbunShubetu);
                         if ((iGeoRet == 2) || (iGeoRet == 3))
                         {
                             LogInfo.LogWrite(LogInfo.InspNo.筆界点＿筆長狭物図形情報チェック, LogInfo.ErrorKind.エラー, Extension, iKeyLine, "筆界点名称", LogInfo.ErrMess.筆図形が左回りで構成されています, strKeyItem);

@@ -90,7 +90,7 @@ namespace FormatChecker
             {
                 // Cancel is checked once per block, so a cancel takes effect only between header
                 // records.
-                if (CheckDefine.m_bExecCancekFlag)
+                if (CheckDefine.m_bExecCancelFlag)
                 {
                     // 処理中断
                     break;
@@ -238,7 +238,7 @@ namespace FormatChecker
                     {
                         LogInfo.LogWrite(LogInfo.InspNo.ポリゴン構成チェック, LogInfo.ErrorKind.エラー, Extension, nStartRecord, "線分種別", LogInfo.ErrMess.筆図形の終点の線分種別が0最終点＿となっていません, strFudeInfo);
                     }
-                    int iGeoRet = CheckComFunc.GeometricCheckOfFudeAre(false, objTen, objSenbun);
+                    int iGeoRet = CheckComFunc.GeometricCheckOfFudeArea(false, objTen, objSenbun);
                     if (iGeoRet == (int)1)
                     {
                         LogInfo.LogWrite(LogInfo.InspNo.筆界点＿筆長狭物図形情報チェック, LogInfo.ErrorKind.エラー, Extension, nChum, "筆界点名称", LogInfo.ErrMess.図形の構成が正しくありません, strFudeInfo);

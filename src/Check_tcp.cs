@@ -95,7 +95,7 @@ namespace FormatChecker
             m_objZahyouList.Clear();
             while (true)
             {
-                if(CheckDefine.m_bExecCancekFlag) break;            // チェック中止ボタン・ESCキー押下
+                if(CheckDefine.m_bExecCancelFlag) break;            // チェック中止ボタン・ESCキー押下
 
                 iReadRet = FileInput.Read(out strBuf);
                 if(iReadRet < 0)

@@ -103,13 +103,13 @@ namespace FormatChecker
         /// <summary>
         /// キャンセルイベント
         /// </summary>
-        public delegate void ExecCanceHandler();
+        public delegate void ExecCancelHandler();
 
 
         /// <summary>
         /// キャンセルイベント
         /// </summary>
-        public event ExecCanceHandler ExecCanecelEvent;
+        public event ExecCancelHandler ExecCancelEvent;
 
         /// <summary>
         /// 作業が完了したときに、呼び出される
@@ -154,7 +154,7 @@ namespace FormatChecker
             // メッセージ変更
             InfoNameLB.Text = "中断しました。";
             // 実行クラスにキャンセルする旨を伝える
-            ExecCanecelEvent();
+            ExecCancelEvent();
         }
 
         protected override void Dispose(bool disposing)

@@ -116,7 +116,7 @@ namespace FormatChecker.Tests
                 objProcInfo.m_objExecInfoDic.Add(strExt, objExecInfo);
             }
             LogInfo.LogInit(objProcInfo);
-            CheckDefine.m_bExecCancekFlag = false;
+            CheckDefine.m_bExecCancelFlag = false;
             CheckDefine.m_objBgw = new System.ComponentModel.BackgroundWorker { WorkerReportsProgress = true };
             CheckDefine.m_objProcInfo = objProcInfo;
             return objProcInfo;

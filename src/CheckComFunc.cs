@@ -315,11 +315,7 @@ namespace FormatChecker
             dXYLen = Math.Sqrt(dDx * dDx + dDy * dDy);
             if (dXYLen < eps)
             {
-                dXYLen = Math.Sqrt(dDx * dDx + dDy * dDy);
-                if (dXYLen < eps)
-                {
-                    return (0);
-                }
+                return (0);
             }
             dSin = dDy / dXYLen;
             dCos = dDx / dXYLen;
@@ -391,7 +387,7 @@ namespace FormatChecker
         {
             // This holds when every character encodes to 2 Shift_JIS bytes. Mixed strings can
             // still pass when their byte count happens to equal twice their length.
-            return SjisEnc.GetByteCount(str) == str.Length * 2 ? true : false;
+            return SjisEnc.GetByteCount(str) == str.Length * 2;
         }
         /// <summary>
         /// 半角文字であるか
@@ -400,7 +396,7 @@ namespace FormatChecker
         /// <returns></returns>
         public static bool IsHankaku(String str)
         {
-            return SjisEnc.GetByteCount(str) == str.Length ? true : false;
+            return SjisEnc.GetByteCount(str) == str.Length;
         }
 
         /// <summary>
@@ -443,13 +439,13 @@ namespace FormatChecker
         /// </summary>
         /// <param name="strChar"></param>
         /// <param name="strLowChar"></param>
-        /// <param name="strHeighChar"></param>
+        /// <param name="strHighChar"></param>
         /// <returns></returns>
-        public static bool ChkIntRange(String strChar, String strLowChar, String strHeighChar)
+        public static bool ChkIntRange(String strChar, String strLowChar, String strHighChar)
         {
             // The pattern is anchored only at the end and allows repeats, so a multi-character
             // input passes if its tail is in range. Callers pass a single character.
-            string strMatchWord = String.Format("[{0}-{1}]+$", strLowChar, strHeighChar);
+            string strMatchWord = String.Format("[{0}-{1}]+$", strLowChar, strHighChar);
 
             var regex = new Regex(strMatchWord);
             return regex.IsMatch(strChar);
@@ -718,8 +714,8 @@ namespace FormatChecker
 
         /// <summary>
         /// 全角→半角に変換
-        /// 例）ＴＫ⑮→TK15
-        /// Ｔ０Ｋ０Ｌ０１③→T0K0L013
+        /// 例）ＴＫ１５→TK15
+        /// Ｔ０Ｋ０Ｌ０１３→T0K0L013
         /// </summary>
         /// <param name="source"></param>
         /// <returns></returns>
@@ -918,12 +914,12 @@ namespace FormatChecker
                 if ((idlm == 5) && (i < n - 1))
                 {
                     int ip = pnt[i];
-                    int @in = pnt[i + 1];
+                    int ipNext = pnt[i + 1];
                     for (j = i + 1; j < n; ++j)
                     {
                         if (dlm[j - 1] == 5)
                         {
-                            if ((pnt[j - 1] == @in) && (pnt[j] == ip))
+                            if ((pnt[j - 1] == ipNext) && (pnt[j] == ip))
                             {
                                 break;
                             }
@@ -941,7 +937,7 @@ namespace FormatChecker
                 ord[o_cnt++] = i + 1;
                 dlm[i] = -dlm[i];
             }
-            n_cnt = i = 0;
+            n_cnt = 0;
             for (i = 0; i < n; ++i)
             {
                 if (dlm[i] <= 0)
@@ -966,7 +962,7 @@ namespace FormatChecker
             int n = stPoly.iTenCnt;
 
             // Shoelace formula: area = ½Σ y[i]·(x[i+1] − x[i−1]), wrapping at both ends. For the
-            // square (0,0),(1,0),(1,1),(0,1) it gives +1.
+            // square (0,0),(1,0),(1,1),(0,1) it gives -1.
             for (i = 0, j = 1, k = n - 1; i < n; ++i, ++j, ++k)
             {
                 if (k >= n) k = 0;
@@ -1160,14 +1156,7 @@ namespace FormatChecker
 
         static private bool PointEqual(POINT p1, POINT p2)
         {
-            if ((p1.m_dX == p2.m_dX) && (p1.m_dY == p2.m_dY))
-            {
-                return true;
-            }
-            else
-            {
-                return false;
-            }
+            return (p1.m_dX == p2.m_dX) && (p1.m_dY == p2.m_dY);
         }
 
         /*************************************************
@@ -1228,16 +1217,16 @@ namespace FormatChecker
 
             // Progress is 1 when the counts are unusable, for example when iMaxCnt is 0 or iNowCnt
             // exceeds it.
-            int iInt = 1;
+            int iPercent = 1;
             if (iMaxCnt > 0 && iNowCnt <= iMaxCnt)
             {
-                iInt = (int)(((double)iNowCnt / (double)iMaxCnt) * 100);
+                iPercent = (int)(((double)iNowCnt / iMaxCnt) * 100);
             }
 
-            //最後にチェック終了メッセージに切り替え
-            if (strInfoName == "消去") { iInt = 999; }
+            //「消去」のときは999を送り、メッセージを表示せずにダイアログを隠す
+            if (strInfoName == "消去") { iPercent = 999; }
 
-            bw.ReportProgress(iInt, objProgress);
+            bw.ReportProgress(iPercent, objProgress);
         }
     }
 }

@@ -33,7 +33,7 @@ namespace FormatChecker
             //バックグランドワーカーがキャンセルができることを示す
             backgroundWorker1.WorkerSupportsCancellation = true;
             //ダイアログが作成されたら、すぐ作業を開始する
-            this.Shown += new EventHandler(ProgressForm_Shown);
+            this.Shown += new EventHandler(ProcessDlg_Shown);
             //DoWorkイベントハンドラで、非同期に実行する作業を行う
             backgroundWorker1.DoWork += doWork;
 
@@ -53,7 +53,7 @@ namespace FormatChecker
         /// <summary>
         /// ダイアログに表示されたら、作業を開始する
         /// </summary>
-        private void ProgressForm_Shown(object sender, System.EventArgs e)
+        private void ProcessDlg_Shown(object sender, System.EventArgs e)
         {
             //作業を開始する
             backgroundWorker1.RunWorkerAsync(workerArgument);
@@ -67,8 +67,8 @@ namespace FormatChecker
         {
             //ダイアログの表示を変更する
 
-            // メセージを表示せずに終了
-            if (e.ProgressPercentage.Equals(999))
+            // メッセージを表示せずに終了
+            if (e.ProgressPercentage == 999)
             {
                 // 999 is a signal value that hides the dialog without touching the bar. It is
                 // tested before the clamping, so it never reaches ExecPB.Value.
@@ -130,7 +130,7 @@ namespace FormatChecker
         }
 
         /// <summary>
-        /// 非同期処理中のダイアログ描画イベント
+        /// ダイアログ読み込み時の初期表示設定
         /// </summary>
         private void ProcessDlg_Load(object sender, EventArgs e)
         {

@@ -51,7 +51,7 @@ namespace FormatChecker
         public static System.ComponentModel.BackgroundWorker m_objBgw = null;
 
         /// <summary>
-        /// 全体での判定　チェック途中はチェック未
+        /// 全体での判定　チェック途中は未チェック
         /// </summary>
         public static CheckStatus m_ChkRet = CheckStatus.未チェック;
 
@@ -79,18 +79,18 @@ namespace FormatChecker
         /// <summary>
         /// The key is the extension. IsFileNameSameCheck requires the "hed" entry to exist.
         /// </summary>
-        public Dictionary<string, EXECINFO> m_objExecInfoDic;                               //拡張子をKeyにShift_JISに変換した1行情報とエラー状況、ファイル名を格納した情報が格納される。
+        public Dictionary<string, EXECINFO> m_objExecInfoDic;                               //拡張子をKeyにファイル名、データ件数、検査毎の件数を格納した情報が格納される。
         public HEADINFO m_objHeadInfo;                                                      //ヘッダ情報
         public List<string> m_objGaikuBangouList;                                           //街区番号を格納する配列
-        public Dictionary<string, POINT[]> m_objMapInfoDic;                                 //SXFの図面情報で格納した詳細レベル・街区レベルの図郭点を格納するための配列
-        public Dictionary<string, object[]> m_objPolShozaiChibanDic;                        //複線情報の所在地番情報を格納する配列(n筆情報で使用)
-        public Dictionary<string, POINT> m_objFudeTenDic;                                   //筆ポリ内部に格納された文字線のX,Y座標を格納した構造体
-        public Dictionary<string, POINT> m_objZukonTenDic;                                  //図根線ツ情報の座標を格納する配列
+        public Dictionary<string, POINT[]> m_objMapInfoDic;                                 //地図番号をKeyに図郭の四隅の座標を格納するための配列
+        public Dictionary<string, object[]> m_objPolShozaiChibanDic;                        //筆・長狭物図形情報の所在地番情報を格納する配列(筆属性情報で使用)
+        public Dictionary<string, POINT> m_objFudeTenDic;                                   //筆界点名称をKeyに筆界点の座標を格納する配列
+        public Dictionary<string, POINT> m_objZukonTenDic;                                  //図根点等情報の座標を格納する配列
         public Dictionary<string, string> m_objAtrShozaiChibanDic;                          //図形属性の所在地番情報を格納する配列
         public Dictionary<string, object[]> m_objAtrCosShozaiChibanDic;                     //図形属性の所在地番情報内に存在するCOS所在地番情報を格納する配列
         public Dictionary<string, object[]> m_objAtrKariShozaiChibanDic;                    //図形属性の所在地番情報内に存在する非法定外所在地番情報を格納する配列
-        public List<string> m_objGaikuSenbun67List;                                         //【街区】界線情報の作成年月日情報を格納する配列
-        public List<string> m_objGaikuTenJyoutai0List;                                      //【街区】図形属性情報の状態フラグが0の役務地点・方位ツの座標を格納する配列
+        public List<string> m_objGaikuSenbun67List;                                         //【街区】線分種別6・7又は点の状態2・3を含む筆の所在地番を格納する配列
+        public List<string> m_objGaikuTenJyoutai0List;                                      //【街区】点の状態が0又は誤りのある筆の所在地番を格納する配列
         public List<GAIKUCHIBANKOUSEIINFO> m_objGaikuKouseiChibanList;                      //【街区】境界点情報の地番構成点の情報を格納する配列
 
 
@@ -132,7 +132,7 @@ namespace FormatChecker
     {
         public string m_strCityName;                //市区町村名
         public string m_strCheckAreaName;           //調査地区名
-        public string m_strCreateYear;              //コンバート作業日
+        public string m_strCreateYear;              //作成年月（yyyy/mm）
         public string m_strCF2000Version;           //CF2000バージョン
         public int m_iSokuchiSeika;                 //測地系
 

@@ -16,8 +16,8 @@ namespace FormatChecker
         /// dialog clears the flags the user turns off.
         /// </summary>
         public CheckDefine.DataType m_eDataType;                //データ種類
-        public bool m_bKeishikiChkFlag;                         //境界点形式チェックフラグ
-        public bool m_bSyoshikiChkFlag;                         //諸室形式チェックフラグ
+        public bool m_bKeishikiChkFlag;                         //記録形式チェックフラグ
+        public bool m_bSyoshikiChkFlag;                         //範囲・書式チェックフラグ
         public bool m_bHedChkFlag;                              //ヘッダファイルチェックフラグ
         public bool m_bMapChkFlag;                              //各ファイルチェックフラグ
         public bool m_bPntChkFlag;
@@ -32,9 +32,9 @@ namespace FormatChecker
         public bool m_bPntPolChkFlag;
         public bool m_bPntTcpChkFlag;
         public bool m_bPntLinChkFlag;
-        public bool m_bFigZokChkFlag;                           //図郭属性１レコードチェックフラグ
-        public bool m_bZokChkFlag;                              //属性ファイル桁数チェックフラグ
-        public bool m_bHedPolChkFlag;                           //ヘッダー地図型植なし地番ゼロ以外チェック
+        public bool m_bFigZokChkFlag;                           //図形と属性との関連チェックフラグ
+        public bool m_bZokChkFlag;                              //属性関係チェックフラグ
+        public bool m_bHedPolChkFlag;                           //地区別情報－筆・長狭物図形情報チェックフラグ
 
         /// <summary>
         ///  初期化
@@ -72,7 +72,7 @@ namespace FormatChecker
         public string m_strFileName;                 //0:入力地籍調査データファイル名
         public int m_iDataCnt;                       //1:データレコード件数
         public int[] m_objErrorCntList;              //エラー件数：検査毎
-        public int[] m_objWarningCntList;            //チェック件数：検査毎
+        public int[] m_objWarningCntList;            //注意件数：検査毎
 
         /// <summary>
         ///  初期化
@@ -110,7 +110,7 @@ namespace FormatChecker
     public struct LOGTABLE
     {
         public int m_iKensaNo;              //検査番号
-        public int m_iKubun;                //区分          　1 ：エラー、2 ：警告（ ワーニング）
+        public int m_iKubun;                //区分          　0 ：エラー、1 ：注意（ ワーニング）
         public string m_strExt;             //拡張子       　 hed,map 等
         public int m_iLineNo;               //行番号        　行番号ではなくレコード番号を出力
         public string m_strItemName;        //項目名       　 単体以外は空白
@@ -146,7 +146,7 @@ namespace FormatChecker
         public int m_iLinCnt;
         public int m_iErrCnt;
         public int[] m_objErrorCntList;              //エラー件数：検査毎
-        public int[] m_objWarningCntList;            //チェック件数：検査毎
+        public int[] m_objWarningCntList;            //注意件数：検査毎
 
         /// <summary>
         ///  初期化
@@ -351,11 +351,11 @@ namespace FormatChecker
             LogInfo.LogFileOut(CheckDefine.m_objProcInfo);
 
             //エラー件数取得
-            int iLogInfoCnt = 0;
+            int iExtCnt = 0;
             bool isError = false;
             // With zero log entries, no error spreadsheet is written here. The status is left for
             // ExecCheck to set on the UI thread, after the progress dialog closes.
-            if (LogInfo.GetLogInfoCnt(out iLogInfoCnt) == 0)
+            if (LogInfo.GetLogInfoCnt(out iExtCnt) == 0)
             {
                 //エラー件数が０件だった場合は終了
                 CheckDefine.m_bNotError = true;

@@ -18,7 +18,6 @@ namespace FormatChecker
         {
 
 
-            // ▽------1.はじめに------
             string strListFilePath = CheckDefine.m_objProcInfo.m_strInspResultListPath;
             // A null or empty result-list path both fall back to searching for report workbooks
             // beside the header file; otherwise the stored path is opened as is.
@@ -40,7 +39,7 @@ namespace FormatChecker
 
                 // 成績書が2つ以上ある場合は、最近のものにする。
                 // 2つ以上の場合は最近に作成された物を使用する。
-                var newDetail = files[0];
+                var strNewestFile = files[0];
                 // A single match skips this loop and files[0] is used directly.
                 for (int i = 1; i < files.Length; i++)
                 {
@@ -48,15 +47,15 @@ namespace FormatChecker
                     // match shares the directory and the "検査結果成績書_" prefix, so only the rest of
                     // the name decides. The name that sorts last wins, which is the newest report
                     // only if that part of the name sorts in time order.
-                    if (newDetail.CompareTo(files[i]) < 0)
+                    if (strNewestFile.CompareTo(files[i]) < 0)
                     {
-                        newDetail = files[i];
+                        strNewestFile = files[i];
                     }
                 }
 
                 // The chosen workbook replaces the empty stored path, and Process.Start then opens
                 // it with the application the shell associates with .xlsx.
-                strListFilePath = newDetail;
+                strListFilePath = strNewestFile;
             }
 
             // 検査結果成績書をプレビュー表示

@@ -27,14 +27,14 @@ namespace FormatChecker
         {
             try
             {
-                //■エラーリストExcelの開く
-                string srcFilePath = System.IO.Path.Combine(CheckDefine.m_objProcInfo.m_strExecutePath, "エラーリスト（原本）.xlsx");
+                //■エラーリストExcelを開く
+                string srcFilePath = System.IO.Path.Combine(CheckDefine.m_objProcInfo.m_strExecutePath, CheckDefine.CheckReportOrgFile);
                 DateTime dt = DateTime.Now;
                 // Output name suffix is the run time as year (four digits), then month, day, hour,
                 // minute and second (two digits each). Two runs in the same second produce the
                 // same name.
-                string newPrefix = string.Format("_{0:00}{1:00}{2:00}{3:00}{4:00}{5:00}", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second);
-                string newFileName = "エラーリスト（原本）.xlsx".Replace("（原本）", newPrefix);
+                string newSuffix = string.Format("_{0:00}{1:00}{2:00}{3:00}{4:00}{5:00}", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second);
+                string newFileName = CheckDefine.CheckReportOrgFile.Replace("（原本）", newSuffix);
                 string dstFilePath = System.IO.Path.Combine(CheckDefine.m_objProcInfo.m_strBasePath, newFileName);
                 // File.Copy does not overwrite. If the target name already exists it throws, and
                 // the outer catch shows the message without writing any report.
@@ -46,12 +46,11 @@ namespace FormatChecker
                 if (objXMLCom.OpenExcel(dstFilePath, out strError))
                 {
                     //エラーリストのシート
-                    IXLWorksheet objErrListSheet = null;
-                    objErrListSheet = objXMLCom.Worksheets.Worksheet("エラーリスト");
+                    IXLWorksheet objErrListSheet = objXMLCom.Worksheets.Worksheet("エラーリスト");
 
-                    int iProcNoCnt = 0;
+                    int iExtCnt = 0;
                     //ログの取得
-                    int iLogInfoCnt = LogInfo.GetLogInfoCnt(out iProcNoCnt);
+                    int iLogInfoCnt = LogInfo.GetLogInfoCnt(out iExtCnt);
 
                     string strCellPos = "";
                     List<double> objRowHeightList = new List<double>();
@@ -224,11 +223,9 @@ namespace FormatChecker
                         CheckComFunc.ProgressFormUpdate("エラーリスト出力中", i, iLogInfoCnt, CheckDefine.m_objBgw);
                     }
 
-                    //キャンセルボタンが押された場合
+                    //キャンセルボタンが押されていない場合
                     if (CheckDefine.m_bExecCancelFlag == false)
                     {
-                        //PrintRange()に与えるパラメタをRangeオブジェクトで設定
-                        //パラメタを指定することで、印刷ページを指定できる
                         if (iOutCnt > 0)
                         {
                             PageLayout(objErrListSheet, iStartRowNo, iStartRowNo + ChkErrListMaxRow - 1, objRowHeightList);
@@ -366,19 +363,19 @@ namespace FormatChecker
         {
             try
             {
-                //■検査結果成績書Excelの開く
-                string srcFilePath = System.IO.Path.Combine(CheckDefine.m_objProcInfo.m_strExecutePath, "検査結果成績書（原本）.xlsx");
+                //■検査結果成績書Excelを開く
+                string srcFilePath = System.IO.Path.Combine(CheckDefine.m_objProcInfo.m_strExecutePath, CheckDefine.InspReportOrgFile);
                 DateTime dt = DateTime.Now;
-                string newPrefix = string.Format("_{0:00}{1:00}{2:00}{3:00}{4:00}{5:00}", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second);
-                string newFileName = "検査結果成績書（原本）.xlsx".Replace("（原本）", newPrefix);
+                string newSuffix = string.Format("_{0:00}{1:00}{2:00}{3:00}{4:00}{5:00}", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second);
+                string newFileName = CheckDefine.InspReportOrgFile.Replace("（原本）", newSuffix);
                 
                 //街区境界調査データの場合は「検査結果成績書_街区（原本）.xlsx」
                 if (CheckDefine.m_objProcInfo.m_objCheckFlag.m_eDataType == CheckDefine.DataType.街区境界調査データ)
                 {
-                    srcFilePath = System.IO.Path.Combine(CheckDefine.m_objProcInfo.m_strExecutePath, "検査結果成績書_街区（原本）.xlsx");
+                    srcFilePath = System.IO.Path.Combine(CheckDefine.m_objProcInfo.m_strExecutePath, CheckDefine.InspReportGaikuOrgFile);
                     // Removing "_街区（原本）" makes the block-boundary output name match the general
                     // one: the same base name plus the time suffix.
-                    newFileName = "検査結果成績書_街区（原本）.xlsx".Replace("_街区（原本）", newPrefix);
+                    newFileName = CheckDefine.InspReportGaikuOrgFile.Replace("_街区（原本）", newSuffix);
                 }
                 string dstFilePath = System.IO.Path.Combine(CheckDefine.m_objProcInfo.m_strBasePath, newFileName);
                 File.Copy(srcFilePath, dstFilePath);
@@ -394,8 +391,7 @@ namespace FormatChecker
                 if (objXMLCom.OpenExcel(dstFilePath, out strError))
                 {
                     //検査結果成績書のシート
-                    IXLWorksheet objResultSheet = null;
-                    objResultSheet = objXMLCom.Worksheets.Worksheet("検査結果成績書");
+                    IXLWorksheet objResultSheet = objXMLCom.Worksheets.Worksheet("検査結果成績書");
                     objResultSheet.Cells("D2").Value = CheckDefine.m_objProcInfo.m_objHeadInfo.m_strCityName;
                     objResultSheet.Cells("D3").Value = CheckDefine.m_objProcInfo.m_objHeadInfo.m_strCheckAreaName;
                     // Turns the header's slash-separated year and month into Japanese form: the
@@ -428,7 +424,7 @@ namespace FormatChecker
                     // Entry n - 1 is the cell for check number n. The order follows the template,
                     // not cell order, so a check's cell can only be changed here and in the
                     // template together.
-                    List<string> iAddRowNoList = new List<string>()
+                    List<string> objOutCellList = new List<string>()
                         { "F9","F10",
                           "S9","S10","F11",
                           "S11","F12","S12",
@@ -451,13 +447,13 @@ namespace FormatChecker
                         {
                             // General survey data has no check 35, so its template cell keeps its
                             // original content.
-                            if (i == 35)
+                            if (i == (int)LogInfo.InspNo.地区別_筆長狭物図形情報チェック)
                             {
                                 continue;
                             }
                         }
 
-                        strOutCell = iAddRowNoList[i - 1];
+                        strOutCell = objOutCellList[i - 1];
                         string strOut = "";
                         // Shows the error count alone, or "errors(warnings)" such as 3(2) when
                         // warnings exist.
@@ -476,7 +472,7 @@ namespace FormatChecker
                         {
                             // Each unselected check blanks its own numbers. The count is still
                             // computed, but only the blank is written.
-                            if (i >= 1 && i <= 4)
+                            if (i >= (int)LogInfo.InspNo.ファイル形式チェック && i <= (int)LogInfo.InspNo.ファイル命名規則チェック)
                             {
                                 strOut = "";
                             }
@@ -485,7 +481,7 @@ namespace FormatChecker
                         //書式チェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bSyoshikiChkFlag == false)
                         {
-                            if (i >= 5 && i <= 6)
+                            if (i >= (int)LogInfo.InspNo.データ範囲チェック && i <= (int)LogInfo.InspNo.地番書式チェック)
                             {
                                 strOut = "";
                             }
@@ -494,7 +490,7 @@ namespace FormatChecker
                         //headデータチェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bHedChkFlag == false)
                         {
-                            if (i >= 7 && i <= 8)
+                            if (i >= (int)LogInfo.InspNo.市町村コードチェック && i <= (int)LogInfo.InspNo.バージョンチェック)
                             {
                                 strOut = "";
                             }
@@ -503,7 +499,7 @@ namespace FormatChecker
                         //mapデータチェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bMapChkFlag == false)
                         {
-                            if (i >= 9 && i <= 10)
+                            if (i >= (int)LogInfo.InspNo.地図番号書式チェック && i <= (int)LogInfo.InspNo.図郭サイズチェック)
                             {
                                 strOut = "";
                             }
@@ -512,7 +508,7 @@ namespace FormatChecker
                         //点データチェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bPntChkFlag == false)
                         {
-                            if (i >= 11 && i <= 12)
+                            if (i >= (int)LogInfo.InspNo.筆界点名重複チェック && i <= (int)LogInfo.InspNo.筆界点同一座標チェック)
                             {
                                 strOut = "";
                             }
@@ -521,7 +517,7 @@ namespace FormatChecker
                         //tcpデータチェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bTcpChkFlag == false)
                         {
-                            if (i >= 13 && i <= 14)
+                            if (i >= (int)LogInfo.InspNo.図根点名重複チェック && i <= (int)LogInfo.InspNo.図根点同一座標チェック)
                             {
                                 strOut = "";
                             }
@@ -530,7 +526,7 @@ namespace FormatChecker
                         //polデータチェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bPolChkFlag == false)
                         {
-                            if (i >= 15 && i <= 16)
+                            if (i >= (int)LogInfo.InspNo.筆長狭物図形地番重複チェック && i <= (int)LogInfo.InspNo.ポリゴン構成チェック)
                             {
                                 strOut = "";
                             }
@@ -539,7 +535,7 @@ namespace FormatChecker
                         //atrデータチェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bAtrChkFlag == false)
                         {
-                            if (i >= 17 && i <= 18)
+                            if (i >= (int)LogInfo.InspNo.筆属性重複地番チェック && i <= (int)LogInfo.InspNo.筆属性地図番号チェック)
                             {
                                 strOut = "";
                             }
@@ -548,7 +544,7 @@ namespace FormatChecker
                         //cosデータチェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bCosChkFlag == false)
                         {
-                            if (i >= 19 && i <= 20)
+                            if (i >= (int)LogInfo.InspNo.共有者数チェック && i <= (int)LogInfo.InspNo.持分チェック)
                             {
                                 strOut = "";
                             }
@@ -557,7 +553,7 @@ namespace FormatChecker
                         //undデータチェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bUndChkFlag == false)
                         {
-                            if (i >= 21 && i <= 22)
+                            if (i >= (int)LogInfo.InspNo.筆未構成地番重複チェック && i <= (int)LogInfo.InspNo.筆未構成地番数チェック)
                             {
                                 strOut = "";
                             }
@@ -566,7 +562,7 @@ namespace FormatChecker
                         //linデータチェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bLinChkFlag == false)
                         {
-                            if (i >= 23 && i <= 24)
+                            if (i >= (int)LogInfo.InspNo.仮行政界線チェック && i <= (int)LogInfo.InspNo.折れ点数チェック)
                             {
                                 strOut = "";
                             }
@@ -577,7 +573,7 @@ namespace FormatChecker
                         {
                             // Blanks check 34 (地区別＿地図番号情報チェック, cell S25), the one LogInfo
                             // drops for this flag.
-                            if (i == 34)
+                            if (i == (int)LogInfo.InspNo.地区別＿地図番号情報チェック)
                             {
                                 strOut = "";
                             }
@@ -586,7 +582,7 @@ namespace FormatChecker
                         //点とmapの整合性チェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bPntMapChkFlag == false)
                         {
-                            if (i == 25)
+                            if (i == (int)LogInfo.InspNo.筆界点＿地図番号情報チェック)
                             {
                                 strOut = "";
                             }
@@ -595,16 +591,16 @@ namespace FormatChecker
                         //点とポリゴンの整合性チェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bPntPolChkFlag == false)
                         {
-                            if (i == 30)
+                            if (i == (int)LogInfo.InspNo.筆界点＿筆長狭物図形情報チェック)
                             {
                                 strOut = "";
                             }
                         }
 
-                        //点と接続点の整合性チェックが選択されていない場合
+                        //点と図根点の整合性チェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bPntTcpChkFlag == false)
                         {
-                            if (i == 26)
+                            if (i == (int)LogInfo.InspNo.筆界点＿図根点情報チェック)
                             {
                                 strOut = "";
                             }
@@ -613,7 +609,7 @@ namespace FormatChecker
                         //点と線の整合性チェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bPntLinChkFlag == false)
                         {
-                            if (i == 31)
+                            if (i == (int)LogInfo.InspNo.筆界点＿仮行政界線情報チェック)
                             {
                                 strOut = "";
                             }
@@ -623,7 +619,7 @@ namespace FormatChecker
                         if (objProcInfo.m_objCheckFlag.m_bFigZokChkFlag == false)
                         {
                             // One check can cover non-adjacent numbers, as 27 and 32 do here.
-                            if (i == 27 || i == 32)
+                            if (i == (int)LogInfo.InspNo.筆属性＿地図番号情報チェック || i == (int)LogInfo.InspNo.筆属性＿筆長狭物図形情報チェック)
                             {
                                 strOut = "";
                             }
@@ -632,7 +628,7 @@ namespace FormatChecker
                         //属性間整合性チェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bZokChkFlag == false)
                         {
-                            if (i == 28 || i == 29 || i == 33)
+                            if (i == (int)LogInfo.InspNo.筆属性＿共有者情報チェック || i == (int)LogInfo.InspNo.筆未構成＿共有者情報チェック || i == (int)LogInfo.InspNo.筆属性＿筆未構成情報チェック)
                             {
                                 strOut = "";
                             }
@@ -641,7 +637,7 @@ namespace FormatChecker
                         //headとpolの整合性チェックが選択されていない場合
                         if (objProcInfo.m_objCheckFlag.m_bHedPolChkFlag == false)
                         {
-                            if (i == 35)
+                            if (i == (int)LogInfo.InspNo.地区別_筆長狭物図形情報チェック)
                             {
                                 strOut = "";
                             }
@@ -697,9 +693,8 @@ namespace FormatChecker
             // minor 1 give "Ver.2.1". Build and revision are not shown.
             System.Diagnostics.FileVersionInfo fileVersion =
                 System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location);
-            string strPrg = string.Format("フォーマットチェッカー Ver.{0}.{1}",
-                                          fileVersion.ProductMajorPart, fileVersion.ProductMinorPart);
-            return strPrg;
+            return string.Format("フォーマットチェッカー Ver.{0}.{1}",
+                                 fileVersion.ProductMajorPart, fileVersion.ProductMinorPart);
         }
     }
 }

@@ -374,7 +374,7 @@ namespace FormatChecker
                 );
         }
 
-        // ログ情報登録（先頭に追加）
+        // ログ情報登録（行番号順に挿入）
         public static void LogWriteInsert(
             InspNo eInspNo,                 // チェック番号
             ErrorKind eKind,                // エラーのタイプ（エラー、注意）
@@ -489,7 +489,7 @@ namespace FormatChecker
                     objInspResultInfo.m_iHedCnt = objExecInfo.m_iDataCnt;
                 }
 
-                // 地区別
+                // 筆属性
                 if (strKey == "atr")
                 {
                     objInspResultInfo.m_iAtrCnt = objExecInfo.m_iDataCnt;
@@ -593,8 +593,7 @@ namespace FormatChecker
             {
                 LOGTABLE objLogTable = m_objLogTableList[m_iGetIndex];
 
-                string strExt = objLogTable.m_strExt;
-                strFileName = objProcInfo.m_objExecInfoDic[strExt].m_strFileName;
+                strFileName = objProcInfo.m_objExecInfoDic[objLogTable.m_strExt].m_strFileName;
                 iLineNo = objLogTable.m_iLineNo;
                 strItemName = objLogTable.m_strItemName;
                 strErrMess = objLogTable.m_strMessage;
@@ -608,13 +607,13 @@ namespace FormatChecker
             return bRet;
         }
 
-        // ログ情報登録処理
+        // ログ情報リストと、ログのあるファイルの拡張子リスト
         private static List<LOGTABLE> m_objLogTableList = new List<LOGTABLE>();
         private static List<string> m_objFileExtList = new List<string>();
 
         // ログ情報登録処理
         private static void RegLogInfo(
-            bool bMode,
+            bool bInsertMode,
             InspNo eInspNo,                 // チェック番号
             ErrorKind eKind,                // エラーのタイプ（エラー、注意）
             string strExt,                  // データファイルの拡張子
@@ -624,7 +623,7 @@ namespace FormatChecker
             string strKeyItem               // エラーになった値を補足説明に表示する場合は、その値
             )
         {
-            // ファイル形式チェック
+            // 記録形式チェック
             if (!m_objCheckFlag.m_bKeishikiChkFlag)
             {
                 // When a check group is switched off, its entries are dropped here before anything
@@ -635,7 +634,7 @@ namespace FormatChecker
                 }
             }
 
-            // 素材フォーマットチェック
+            // 範囲・書式チェック
             if (!m_objCheckFlag.m_bSyoshikiChkFlag)
             {
                 if (eInspNo == InspNo.データ範囲チェック || eInspNo == InspNo.地番書式チェック)
@@ -689,7 +688,7 @@ namespace FormatChecker
                 }
             }
 
-            // 地区別情報チェック
+            // 筆属性情報チェック
             if (!m_objCheckFlag.m_bAtrChkFlag)
             {
                 if (eInspNo == InspNo.筆属性重複地番チェック || eInspNo == InspNo.筆属性地図番号チェック)
@@ -817,9 +816,9 @@ namespace FormatChecker
             // in "。" followed by the key "12-3" becomes "。12-3".
             objRegLog.m_strMessage = messageAttribute[0].Message + strKeyItem;
 
-            if (!bMode)
+            if (!bInsertMode)
             {
-                // 登録モード
+                // 通常モード
                 if (iLineNo == 0)
                 {
                     // A line-0 entry is about the whole file rather than one line. It is moved
@@ -840,7 +839,7 @@ namespace FormatChecker
                                 // 拡張子が同じものを探す
                                 if (m_objLogTableList[i].m_strExt == strExt)
                                 {
-                                    // 行番号の大きなものを探す または システムエラーではない
+                                    // 行番号付き（行番号 0 以外）の記録は飛ばす
                                     if (iLineNo > m_objLogTableList[i].m_iLineNo || m_objLogTableList[i].m_iLineNo != 0)
                                     {
                                         // 先頭まで同じファイルの行番号付きの記録なら、先頭に登録
@@ -853,7 +852,7 @@ namespace FormatChecker
                                 }
                                 else
                                 {
-                                    // 同じ拡張子ではないので次のファイルなので登録
+                                    // 同じ拡張子ではない（前のファイルの最後の記録）ので、その次に登録
                                     m_objLogTableList.Insert(i + 1, objRegLog);
                                     break;
                                 }
@@ -884,7 +883,7 @@ namespace FormatChecker
                 // first entry of the same file with a larger line number. For pol and atr, it can
                 // also go before entries of files that are ordered after them.
                 bool bInsertFlag = false;
-                int iInsertIndex = -1;
+                int iLineZeroIndex = -1;
 
                 for (int i = 0; i < m_objLogTableList.Count; i++)
                 {
@@ -894,7 +893,7 @@ namespace FormatChecker
                     {
                         // This remembers the last line-0 entry of this file seen so far, so a new
                         // entry is not placed ahead of it.
-                        iInsertIndex = i;
+                        iLineZeroIndex = i;
                     }
 
                     if (objTbl.m_strExt == strExt && objTbl.m_iLineNo > iLineNo)
@@ -904,9 +903,9 @@ namespace FormatChecker
                         // When the larger-numbered entry directly follows this file's line-0
                         // entry, the new entry goes just after that line-0 entry. Either way, the
                         // insert position equals i.
-                        if (iInsertIndex == i - 1)
+                        if (iLineZeroIndex == i - 1)
                         {
-                            iIndex = iInsertIndex + 1;
+                            iIndex = iLineZeroIndex + 1;
                         }
 
                         m_objLogTableList.Insert(iIndex, objRegLog);

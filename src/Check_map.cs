@@ -12,7 +12,7 @@ namespace FormatChecker
 		private const int MaxItem = 13;
 
 		// 1:調査年月
-		// 2:測地年月
+		// 2:測図年月
 
 
 		/* 実施区分リスト */
@@ -26,9 +26,6 @@ namespace FormatChecker
 		{
 			"1", "2"
 		};
-
-		/* 地図番号リスト */
-		static List<string> m_objMapNoList = new List<string>();
 
 		public Check_map()
 		{
@@ -87,7 +84,7 @@ namespace FormatChecker
 				}
 			}
 
-			/* インスタンス可 */
+			/* インスタンス化 */
 			CF2InfoFileInput objFileInput = new CF2InfoFileInput();
 
 			/* 行数取得 */
@@ -233,9 +230,6 @@ namespace FormatChecker
 
 			// エラーメッセージ用(地図番号)
 			string sErrMapNoMes = string.Format("[地図番号 \"{0}\"]", items[0]);
-
-			//項目書式チェック
-			iErr = 0;
 
 			///////////////////////////////////////////////////////
 			// c=0.地図番号
@@ -600,8 +594,8 @@ namespace FormatChecker
 			///////////////////////////////////////////////////////
 			int iTextNum = 1;
 			// Fields from index 13 onward come in pairs, survey month at i and drawing month at
-			// i+1; the step of 2 keeps each pair together. With iNum = 16 the loop visits i = 13
-			// and 15, and the second pass stops at the break because index 16 has no partner.
+			// i+1; the step of 2 keeps each pair together. With iNum = 15 the loop visits i = 13
+			// and 15, and the second pass stops at the break because index 16 does not exist.
 			for (i = MaxItem; i <= iNum; i += 2)		// 2ずつカウントしていること注意
 			{
 				/////////////
@@ -624,22 +618,18 @@ namespace FormatChecker
 					// parsing.
 					bErrFlag = true;
 				}
-				// ４．日付　半角６文字(yyyymm)の場合
+				// 日付　全角６文字(yyyymm)の場合
 				else if (items[c].Length == 6)
 				{
 					string sKey = CheckComFunc.ToNarrowChar(items[c]);
 
-					// 年月日に分割
+					// 年月に分割
 					strYear = sKey.Substring(0, 4);
 					strMonth = sKey.Substring(4, 2);
 
-					if (!(CheckComFunc.IsNumber(strYear) && CheckComFunc.IsNumber(strMonth)))
-					{	// 数字チェック
-					}
-					else
+					if (CheckComFunc.IsNumber(strYear) && CheckComFunc.IsNumber(strMonth))	// 数字チェック
 					{
-						int iTempErr = 0;
-						if (!CheckComFunc.DateCheckSeireki(strYear + "/" + strMonth, iTempErr))
+						if (!CheckComFunc.DateCheckSeireki(strYear + "/" + strMonth, 0))
 						{
 							LogInfo.LogWrite(LogInfo.InspNo.データ範囲チェック, LogInfo.ErrorKind.エラー, Extension,
 								objFileInput.RecordNum, str, LogInfo.ErrMess.日付の形式が正しくありません,
@@ -668,7 +658,7 @@ namespace FormatChecker
 				}
 
 				/////////////
-				// 測地年月(11回)
+				// 測図年月(11回)
 				/////////////
 
 				// 項目番号
@@ -691,22 +681,18 @@ namespace FormatChecker
 						sErrMapNoMes);
 					bErrFlag = true;
 				}
-				// ４．日付　半角６文字(yyyymm)の場合
+				// 日付　全角６文字(yyyymm)の場合
 				else  if (items[c].Length==6)
 				{
 					string sKey = CheckComFunc.ToNarrowChar(items[c]);
 
-					// 年月日に分割
+					// 年月に分割
 					strYear = sKey.Substring(0, 4);
 					strMonth = sKey.Substring(4, 2);
 
-					if (!(CheckComFunc.IsNumber(strYear) && CheckComFunc.IsNumber(strMonth)))
-					{	// 数字チェック
-					}
-					else
+					if (CheckComFunc.IsNumber(strYear) && CheckComFunc.IsNumber(strMonth))	// 数字チェック
 					{   
-						int iTempErr = 0;
-						if (!CheckComFunc.DateCheckSeireki(strYear + "/" + strMonth, iTempErr))
+						if (!CheckComFunc.DateCheckSeireki(strYear + "/" + strMonth, 0))
 						{
 							LogInfo.LogWrite(LogInfo.InspNo.データ範囲チェック, LogInfo.ErrorKind.エラー, Extension,
 								objFileInput.RecordNum, str, LogInfo.ErrMess.日付の形式が正しくありません,
@@ -753,7 +739,7 @@ namespace FormatChecker
 				// Scale divided by 1000 is the unit that the sheet size is multiplied by. For
 				// example, scale 500 gives 0.5, so a 30 by 40 sheet must span 150 in X and 200 in
 				// Y.
-				System.Double dKokunDistance = System.Convert.ToDouble(iScale) / (double)1000;
+				System.Double dScaleFactor = System.Convert.ToDouble(iScale) / 1000;
 				// 座標は小数点以下3桁なので、差が 0.0005 未満なら同じ長さとみなす
 
 				// 日本測地系は30分40分、世界測地系は30分40分・25分35分の図郭のみ存在する
@@ -761,7 +747,7 @@ namespace FormatChecker
 				if (objProcInfo.m_objHeadInfo.m_iSokuchiSeika == 1 && strMapNoKubun == "1")
 				{
 					// 図郭X
-					if (Math.Abs((dYX - dZX) - (300 * dKokunDistance)) >= 0.0005)
+					if (Math.Abs((dYX - dZX) - (300 * dScaleFactor)) >= 0.0005)
 					{
 						iErr = 1;
 						// 理由コードが取得できなかったメッセージを自己生成
@@ -769,7 +755,7 @@ namespace FormatChecker
 							"図郭Ｘ座標", LogInfo.ErrMess.図郭のサイズが30＿40で記録されていません,
 							sErrMapNoMes);
 					}
-					else if (Math.Abs((dVX - dWX) - (300 * dKokunDistance)) >= 0.0005)
+					else if (Math.Abs((dVX - dWX) - (300 * dScaleFactor)) >= 0.0005)
 					{
 						iErr = 1;
 						// 理由コードが取得できなかったメッセージを自己生成
@@ -779,14 +765,14 @@ namespace FormatChecker
 					}
 
 					// 図郭Y
-					if (Math.Abs((dWY - dZY) - (400 * dKokunDistance)) >= 0.0005)
+					if (Math.Abs((dWY - dZY) - (400 * dScaleFactor)) >= 0.0005)
 					{
 						iErr = 1;
 						LogInfo.LogWrite(LogInfo.InspNo.図郭サイズチェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
 							"図郭Ｙ座標", LogInfo.ErrMess.図郭のサイズが30＿40で記録されていません,
 							sErrMapNoMes);
 					}
-					else if (Math.Abs((dVY - dYY) - (400 * dKokunDistance)) >= 0.0005)
+					else if (Math.Abs((dVY - dYY) - (400 * dScaleFactor)) >= 0.0005)
 					{
 						iErr = 1;
 						LogInfo.LogWrite(LogInfo.InspNo.図郭サイズチェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
@@ -798,14 +784,14 @@ namespace FormatChecker
 					// corner produces one size message per axis rather than two.
 					if (iErr == 0)
 					{
-						if (Math.Abs((dVX - dZX) - (300 * dKokunDistance)) >= 0.0005)
+						if (Math.Abs((dVX - dZX) - (300 * dScaleFactor)) >= 0.0005)
 						{
 							iErr = 1;
 							LogInfo.LogWrite(LogInfo.InspNo.図郭サイズチェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
 								"図郭Ｘ座標", LogInfo.ErrMess.図郭のサイズが30＿40で記録されていません,
 								sErrMapNoMes);
 						}
-						if (Math.Abs((dVY - dZY) - (400 * dKokunDistance)) >= 0.0005)
+						if (Math.Abs((dVY - dZY) - (400 * dScaleFactor)) >= 0.0005)
 						{
 							iErr = 1;
 							LogInfo.LogWrite(LogInfo.InspNo.図郭サイズチェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
@@ -816,14 +802,14 @@ namespace FormatChecker
 				}
 				else if (objProcInfo.m_objHeadInfo.m_iSokuchiSeika == 2 && strMapNoKubun == "2")
 				{
-					// 世界測地系で縮尺30千の時、30＿40と25＿35の両方用がある
-					if (Math.Abs((dYX - dZX) - (300 * dKokunDistance)) < 0.0005
-					&& Math.Abs((dVX - dWX) - (300 * dKokunDistance)) < 0.0005
-					&& Math.Abs((dVX - dZX) - (300 * dKokunDistance)) < 0.0005)
+					// 世界測地系では30＿40と25＿35の両方がある
+					if (Math.Abs((dYX - dZX) - (300 * dScaleFactor)) < 0.0005
+					&& Math.Abs((dVX - dWX) - (300 * dScaleFactor)) < 0.0005
+					&& Math.Abs((dVX - dZX) - (300 * dScaleFactor)) < 0.0005)
 					{
-						if (Math.Abs((dWY - dZY) - (400 * dKokunDistance)) >= 0.0005
-						|| Math.Abs((dVY - dYY) - (400 * dKokunDistance)) >= 0.0005
-						|| Math.Abs((dVY - dZY) - (400 * dKokunDistance)) >= 0.0005)
+						if (Math.Abs((dWY - dZY) - (400 * dScaleFactor)) >= 0.0005
+						|| Math.Abs((dVY - dYY) - (400 * dScaleFactor)) >= 0.0005
+						|| Math.Abs((dVY - dZY) - (400 * dScaleFactor)) >= 0.0005)
 						{
 							// 理由コードが取得できなかったメッセージを自己生成
 							LogInfo.LogWrite(LogInfo.InspNo.図郭サイズチェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
@@ -832,13 +818,13 @@ namespace FormatChecker
 							iErr = 1;
 						}
 					}
-					else if (Math.Abs((dYX - dZX) - (250 * dKokunDistance)) < 0.0005
-					&& Math.Abs((dVX - dWX) - (250 * dKokunDistance)) < 0.0005
-					&& Math.Abs((dVX - dZX) - (250 * dKokunDistance)) < 0.0005)
+					else if (Math.Abs((dYX - dZX) - (250 * dScaleFactor)) < 0.0005
+					&& Math.Abs((dVX - dWX) - (250 * dScaleFactor)) < 0.0005
+					&& Math.Abs((dVX - dZX) - (250 * dScaleFactor)) < 0.0005)
 					{
-						if (Math.Abs((dWY - dZY) - (350 * dKokunDistance)) >= 0.0005
-						|| Math.Abs((dVY - dYY) - (350 * dKokunDistance)) >= 0.0005
-						|| Math.Abs((dVY - dZY) - (350 * dKokunDistance)) >= 0.0005)
+						if (Math.Abs((dWY - dZY) - (350 * dScaleFactor)) >= 0.0005
+						|| Math.Abs((dVY - dYY) - (350 * dScaleFactor)) >= 0.0005
+						|| Math.Abs((dVY - dZY) - (350 * dScaleFactor)) >= 0.0005)
 						{
 							// 理由コードが取得できなかったメッセージを自己生成
 							// =[地図].[縮尺]のサイズが30＿40もしくは25＿35で記録されていません
@@ -860,13 +846,13 @@ namespace FormatChecker
 
 						// Neither X span matched. A Y message is added only when Y fits neither
 						// 350 nor 400; the X message is always logged here.
-						if (Math.Abs((dWY - dZY) - (350 * dKokunDistance)) >= 0.0005
-							|| Math.Abs((dVY - dYY) - (350 * dKokunDistance)) >= 0.0005
-							|| Math.Abs((dVY - dZY) - (350 * dKokunDistance)) >= 0.0005)
+						if (Math.Abs((dWY - dZY) - (350 * dScaleFactor)) >= 0.0005
+							|| Math.Abs((dVY - dYY) - (350 * dScaleFactor)) >= 0.0005
+							|| Math.Abs((dVY - dZY) - (350 * dScaleFactor)) >= 0.0005)
 						{
-							if (Math.Abs((dWY - dZY) - (400 * dKokunDistance)) >= 0.0005
-							|| Math.Abs((dVY - dYY) - (400 * dKokunDistance)) >= 0.0005
-							|| Math.Abs((dVY - dZY) - (400 * dKokunDistance)) >= 0.0005)
+							if (Math.Abs((dWY - dZY) - (400 * dScaleFactor)) >= 0.0005
+							|| Math.Abs((dVY - dYY) - (400 * dScaleFactor)) >= 0.0005
+							|| Math.Abs((dVY - dZY) - (400 * dScaleFactor)) >= 0.0005)
 							{
 								// 理由コードが取得できなかったメッセージを自己生成
 								// =[地図].[縮尺]のサイズが30＿40もしくは25＿35で記録されていません
@@ -886,8 +872,8 @@ namespace FormatChecker
 			//==========================
 			if (iErr == 0 && !objProcInfo.m_objMapInfoDic.ContainsKey(sMapNo))
 			{
-				// Stored in the order lower left, upper left, upper right, lower right, which
-				// differs from the field order of the file.
+				// Stored in the order lower left, upper left, upper right, lower right, the same
+				// order as fields 2 to 9 of the file.
 				POINT[] arrKokuPt = new POINT[4];
 
 				arrKokuPt[0].m_dX = dZX;

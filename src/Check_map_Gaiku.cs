@@ -23,7 +23,6 @@ namespace FormatChecker
         /// </summary>
         private static List<string> JisshiKubunList = new List<string> { "1", "2", "3", "4", "5", "6", "7" };
         private static List<string> ChizuShinKyuuKubunList = new List<string> { "1", "2" };
-        private static List<string> m_objMapNoList = new List<string>();
         private static string m_strFilePath;
 
         public Check_map_Gaiku()
@@ -176,12 +175,12 @@ namespace FormatChecker
                             string[] items)
         {
             //項目数のチェック
-            int length = items.GetLength(0) - 1;
+            int iNum = items.GetLength(0) - 1;
 
-            // length is the last index, not the count, so 13 fields give 12. A record with too few
+            // iNum is the last index, not the count, so 13 fields give 12. A record with too few
             // fields returns at once, because the checks below read up to items[12]. Otherwise the
             // count error is logged and the record is still checked.
-            if (length < 12 || CheckComFunc.mod(length) == 1)
+            if (iNum < 12 || CheckComFunc.mod(iNum) == 1)
             {
                 LogInfo.LogWrite(
                                 LogInfo.InspNo.ファイル形式チェック,
@@ -191,15 +190,13 @@ namespace FormatChecker
                                 "",
                                 LogInfo.ErrMess.記録されている項目数が正しくありません,
                                 "");
-                if (length < 12)
+                if (iNum < 12)
                 {
                     return 1;
                 }
             }
             string msg = "";
             int i = 0;
-            int i年 = 0;
-            int i月 = 0;
             string strYear = "";
             string strMonth = "";
             double dblZukakuZX = 0;//図郭左下X座標
@@ -220,8 +217,6 @@ namespace FormatChecker
 
             //地図番号
             i = 0;
-
-            ret = 0;
             if (string.IsNullOrEmpty(items[i]))
             {
                 //必須項目がブランク
@@ -265,7 +260,7 @@ namespace FormatChecker
             // below.
             if (string.IsNullOrEmpty(items[i]))
             {
-                //項目書式違反（データ型違反）
+                //必須項目がブランク
                 LogInfo.LogWrite(
                             LogInfo.InspNo.項目書式チェック,
                             LogInfo.ErrorKind.エラー,
@@ -586,7 +581,7 @@ namespace FormatChecker
             }
             //実施区分
             i = 11;
-            int iJikkiKubun = 0;
+            int iKubun = 0;
             if (string.IsNullOrEmpty(items[i]))
             {
                 //必須項目がブランク
@@ -601,7 +596,7 @@ namespace FormatChecker
             }
             else
             {
-                if (!int.TryParse(items[i], out iJikkiKubun))
+                if (!int.TryParse(items[i], out iKubun))
                 {
                     //項目書式違反（データ型違反
                     LogInfo.LogWrite(
@@ -635,7 +630,7 @@ namespace FormatChecker
             i = 12;
             // Stays empty unless field 12 parses as an integer. An empty value matches neither "1"
             // nor "2", so the datum and frame size checks below do nothing for this record.
-            string optStr = "";
+            string strMapNoKubun = "";
             if (string.IsNullOrEmpty(items[i]))
             {
                 //必須項目がブランク
@@ -650,8 +645,8 @@ namespace FormatChecker
             }
             else
             {
-                // iJikkiKubun is reused only as a parse target. Its value is not read afterwards.
-                if (!int.TryParse(items[i], out iJikkiKubun))
+                // iKubun is reused only as a parse target. Its value is not read afterwards.
+                if (!int.TryParse(items[i], out iKubun))
                 {
                     //項目書式違反（データ型違反
                     LogInfo.LogWrite(
@@ -665,7 +660,7 @@ namespace FormatChecker
                 }
                 else
                 {
-                    optStr = items[i];
+                    strMapNoKubun = items[i];
                     if (!ChizuShinKyuuKubunList.Contains(items[i]))
                     {
                         //値がコードリスト以外の場合
@@ -680,12 +675,12 @@ namespace FormatChecker
                     }
                 }
             }
-            //図式符番調査日
+            //調査年月・測図年月
             int s = 1;
             // Dates come in pairs: survey year-month at p, drawing year-month at p+1. With 17
-            // fields (length 16) the pairs are 13/14 and 15/16. With exactly 13 fields the loop
+            // fields (iNum 16) the pairs are 13/14 and 15/16. With exactly 13 fields the loop
             // does not run.
-            for (int p = MaxItem; p <= length; p += 2)
+            for (int p = MaxItem; p <= iNum; p += 2)
             {
                 // 調査年月
                 i = p;
@@ -693,7 +688,7 @@ namespace FormatChecker
                 // checked: wrong length or non-numeric parts. It drops to 0 after a type error or
                 // once DateCheckSeireki has run, so one value is not reported twice.
                 int flg = 1;
-                string sChiten = "調査年月(" + s.ToString() + ")";
+                string strItemName = "調査年月(" + s.ToString() + ")";
                 if (!CheckComFunc.IsZenkaku(items[i]))
                 {
                     //項目書式違反（データ型違反
@@ -702,7 +697,7 @@ namespace FormatChecker
                                LogInfo.ErrorKind.エラー,
                                Extension,
                                objFileInput.RecordNum,
-                               sChiten,
+                               strItemName,
                                LogInfo.ErrMess.記録されている値が指定のデータ型と異なります,
                                msg);
                     flg = 0;
@@ -719,7 +714,7 @@ namespace FormatChecker
                         strMonth = strNum.Substring(4, 2);
                         if (CheckComFunc.IsNumber(strYear) && CheckComFunc.IsNumber(strMonth))
                         {
-                            if (!CheckComFunc.DateCheckSeireki(strYear + "/" + strMonth, i年))
+                            if (!CheckComFunc.DateCheckSeireki(strYear + "/" + strMonth, 0))
                             {
                                 //調査日に誤りある
                                 LogInfo.LogWrite(
@@ -727,7 +722,7 @@ namespace FormatChecker
                                 LogInfo.ErrorKind.エラー,
                                 Extension,
                                 objFileInput.RecordNum,
-                                sChiten,
+                                strItemName,
                                 LogInfo.ErrMess.日付の形式が正しくありません,
                                 msg);
                             }
@@ -745,7 +740,7 @@ namespace FormatChecker
                                     LogInfo.ErrorKind.エラー,
                                     Extension,
                                     objFileInput.RecordNum,
-                                    sChiten,
+                                    strItemName,
                                     LogInfo.ErrMess.日付の形式が正しくありません,
                                     msg);
                 }
@@ -757,19 +752,19 @@ namespace FormatChecker
                                 LogInfo.ErrorKind.注意,
                                 Extension,
                                 objFileInput.RecordNum,
-                                sChiten,
+                                strItemName,
                                 LogInfo.ErrMess.注意＿内容がブランクとなっています,
                                 msg);
                 }
 
                 // A trailing survey date without a matching drawing date ends the loop here.
                 i = p + 1;
-                if (i > length)
+                if (i > iNum)
                 {
                     break;
                 }
                 flg = 1;
-                sChiten = "測図年月(" + s.ToString() + ")";
+                strItemName = "測図年月(" + s.ToString() + ")";
                 if (!CheckComFunc.IsZenkaku(items[i]))
                 {
                     //項目書式違反（データ型違反
@@ -778,7 +773,7 @@ namespace FormatChecker
                                LogInfo.ErrorKind.エラー,
                                Extension,
                                objFileInput.RecordNum,
-                               sChiten,
+                               strItemName,
                                LogInfo.ErrMess.記録されている値が指定のデータ型と異なります,
                                msg);
                     flg = 0;
@@ -793,15 +788,15 @@ namespace FormatChecker
                         strMonth = strNum.Substring(4, 2);
                         if (CheckComFunc.IsNumber(strYear) && CheckComFunc.IsNumber(strMonth))
                         {
-                            if (!CheckComFunc.DateCheckSeireki(strYear + "/" + strMonth, i月))
+                            if (!CheckComFunc.DateCheckSeireki(strYear + "/" + strMonth, 0))
                             {
-                                //調査日に誤りある
+                                //測図年月に誤りがある
                                 LogInfo.LogWrite(
                                 LogInfo.InspNo.データ範囲チェック,
                                 LogInfo.ErrorKind.エラー,
                                 Extension,
                                 objFileInput.RecordNum,
-                                sChiten,
+                                strItemName,
                                 LogInfo.ErrMess.日付の形式が正しくありません,
                                 msg);
                             }
@@ -818,7 +813,7 @@ namespace FormatChecker
                                     LogInfo.ErrorKind.エラー,
                                     Extension,
                                     objFileInput.RecordNum,
-                                    sChiten,
+                                    strItemName,
                                     LogInfo.ErrMess.日付の形式が正しくありません,
                                     msg);
                 }
@@ -830,7 +825,7 @@ namespace FormatChecker
                                 LogInfo.ErrorKind.注意,
                                 Extension,
                                 objFileInput.RecordNum,
-                                sChiten,
+                                strItemName,
                                 LogInfo.ErrMess.注意＿内容がブランクとなっています,
                                 msg);
                 }
@@ -841,7 +836,7 @@ namespace FormatChecker
             // Japanese-datum file holding a world-datum sheet number. This does not change ret.
             if (objProcInfo.m_objHeadInfo.m_iSokuchiSeika == 1)
             {
-                if (optStr == "2")
+                if (strMapNoKubun == "2")
                 {
                     //ファイル作成地域が日本測地系にもかかわらず、一組の図番は世界測地系になっている。
                     LogInfo.LogWrite(
@@ -867,7 +862,7 @@ namespace FormatChecker
                 // "2". Other combinations get no size check.
                 if (objProcInfo.m_objHeadInfo.m_iSokuchiSeika == 1)
                 {
-                    if (optStr == "1")
+                    if (strMapNoKubun == "1")
                     {
                         //日本測地系で30’X40'ではない場合
                         if (Math.Abs(dblZukakuKX - dblZukakuZX - 300 * ZSC) >= 0.0005)
@@ -955,7 +950,7 @@ namespace FormatChecker
                 {
                     // Either size may pass: 300×400 or 250×350 times ZSC. Which one is tested on Y
                     // is decided by the X spans. At scale 500 that is 150×200 or 125×175.
-                    if (optStr == "2")
+                    if (strMapNoKubun == "2")
                     {
                         if (Math.Abs(dblZukakuKX - dblZukakuZX - 300 * ZSC) < 0.0005 &&
                             Math.Abs(dblZukakuUX - dblZukakuRX - 300 * ZSC) < 0.0005 &&

@@ -93,11 +93,10 @@ namespace FormatChecker
             strBuf = "";
             int dataCnt = 0;            // 読込データ件数
 
-            int iOldPercentage = 0;       // 以前の経過率
-            int iPercentage = 0;          // 現時点での経過率
+            int iLineChkCnt = 0;          // 進捗更新間隔
 
-            // 1%更新したかどうか
-            iOldPercentage = (int)(lineCount / 100);
+            // 1%ごとに更新する件数
+            iLineChkCnt = lineCount / 100;
 
             // The coordinate list is static and shared across calls, so it must be emptied before
             // each file or coordinates from an earlier run would be reported as duplicates.
@@ -129,18 +128,18 @@ namespace FormatChecker
 
                 // プログレスバーを更新する
                 // 更新単位は件数を100で割って取得した件数毎に更新する
-                if(!iOldPercentage.Equals(0))
+                if(iLineChkCnt != 0)
                 {
-                    // iOldPercentage is lineCount / 100 in integer division, so for files under
+                    // iLineChkCnt is lineCount / 100 in integer division, so for files under
                     // 100 lines it is zero and the outer test lets every record update the bar;
                     // this inner test can only trigger if the count went negative.
-                    if(iOldPercentage <= 0)
+                    if(iLineChkCnt <= 0)
                     {
                         continue;
                     }
                     // With 2,500 lines the step is 25, so the bar refreshes on records 25, 50, 75
                     // and so on, about a hundred times per file instead of once per line.
-                    if((dataCnt % iOldPercentage) != 0)
+                    if((dataCnt % iLineChkCnt) != 0)
                     {
                         continue;
                     }
@@ -148,10 +147,9 @@ namespace FormatChecker
 
                 // The bar position is the reader's record number rather than dataCnt; both advance
                 // once per successful Read here.
-                iPercentage = FileInput.RecordNum;                       // 経過率を計算する
 
                 // プログレスバーの心臓部・パフォーマンス向上のため100等分した単位毎に更新する
-                CheckComFunc.ProgressFormUpdate("筆界点情報チェック中", iPercentage, lineCount, CheckDefine.m_objBgw);
+                CheckComFunc.ProgressFormUpdate("筆界点情報チェック中", FileInput.RecordNum, lineCount, CheckDefine.m_objBgw);
 
             }
             objExecInfo.m_iDataCnt = dataCnt;
@@ -168,7 +166,7 @@ namespace FormatChecker
          * 筆界点情報チェック処理
          * 引数：
          *     objProcInfo：チェック初期設定
-         *     objFile：ファイルクラス
+         *     objFileInput：ファイルクラス
          *     items：格納データ
          * 戻値：エラー件数
          *************************************************/
@@ -180,15 +178,15 @@ namespace FormatChecker
             string strMess;
 
             // 項目数チェック
-            iLen = items.GetLength(0) - 1; // 項目数
+            iLen = items.GetLength(0) - 1; // 項目数 - 1
             // Split on ',' yields one more element than commas, so iLen is the comma count; ten
             // commas means eleven fields (MaxItem). Fewer than ten returns early because later
             // steps index items[0] through items[10] directly; more than ten is logged but
             // checking continues on the first eleven.
-            if(iLen != 10)
+            if(iLen != (MaxItem - 1))
             {
                 LogInfo.LogWrite(LogInfo.InspNo.ファイル形式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "", LogInfo.ErrMess.記録されている項目数が正しくありません);
-                if(iLen < 10)
+                if(iLen < (MaxItem - 1))
                 {
                     return 1;
                 }
@@ -218,7 +216,7 @@ namespace FormatChecker
                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "筆界点名称", LogInfo.ErrMess.データが格納されていません, strMess);
                 iErrCnt++;
             }
-            else if( CheckComFunc.IsZenkaku( items[iColIndex] ) == false )      // 半角でないならば
+            else if( CheckComFunc.IsZenkaku( items[iColIndex] ) == false )      // 全角でないならば
             {
                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "筆界点名称", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります, strMess);
             }
@@ -340,7 +338,7 @@ namespace FormatChecker
                     }
                 }
 
-                // 筆界点が図郭点すべて図郭線上にあるかチェック
+                // 筆界点の区分が図郭点（2）の筆界点が図郭線上にあるかチェック
                 if(items[iColIndex].Equals("2") && !double.IsNaN(dX) && !double.IsNaN(dY) && objProcInfo.m_objMapInfoDic.Count > 0)
                 {
                     bool bFlag = false;
@@ -413,7 +411,7 @@ namespace FormatChecker
                 // The name and survey date share the same IsZenkaku/IsHankaku helpers; a value
                 // failing the first test is reported as the wrong data type before any length
                 // check.
-                if( CheckComFunc.IsZenkaku( items[iColIndex] ) == false )      // 半角でないならば
+                if( CheckComFunc.IsZenkaku( items[iColIndex] ) == false )      // 全角でないならば
                 {
                     LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "測量年月", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります, strMess);
                 }
@@ -433,11 +431,10 @@ namespace FormatChecker
                         if( CheckComFunc.IsNumber(strOriYear) && CheckComFunc.IsNumber(strOriMonth) )
                         {
                             strDate = strOriYear + "/" + strOriMonth;
-                            int Norengo = 0;
                             // A year and month that are both numeric but not a valid
                             // Western-calendar date are logged here; iNum is still cleared so the
                             // generic message below is not logged as well.
-                            if( CheckComFunc.DateCheckSeireki(strDate, Norengo) == false )
+                            if( CheckComFunc.DateCheckSeireki(strDate, 0) == false )
                             {
                                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "測量年月", LogInfo.ErrMess.日付の形式が正しくありません , strMess);
                             }

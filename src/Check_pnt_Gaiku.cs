@@ -5,7 +5,7 @@ using Microsoft.VisualBasic;
 
 namespace FormatChecker
 {
-    // ----------（工区）筆界点情報チェッククラス---------------- 
+    // ----------（街区）筆界点情報チェッククラス---------------- 
     public class Check_pnt_Gaiku
     {
         /// <summary>
@@ -72,8 +72,8 @@ namespace FormatChecker
 
             // The line count is taken before opening so it can size the progress display and the
             // update interval.
-            int iNum = objFileInput.GetLineNo(m_strFilePath);  // レイアウト情報Ｆ行数
-            CheckComFunc.ProgressFormUpdate("筆界点情報チェック中", 1, iNum, CheckDefine.m_objBgw); // プログレスウィンドウ更新
+            int lineCount = objFileInput.GetLineNo(m_strFilePath);  // 筆界点情報ファイル行数
+            CheckComFunc.ProgressFormUpdate("筆界点情報チェック中", 1, lineCount, CheckDefine.m_objBgw); // プログレスウィンドウ更新
 
             int iFileRet = objFileInput.Open(m_strFilePath);
             if ( iFileRet < 0 )
@@ -90,7 +90,7 @@ namespace FormatChecker
 
             string strLine = "";
             int iRecordCnt = 0;
-            int iCnt2 = iNum / 100;
+            int iLineChkCnt = lineCount / 100;
             m_objZahyouList.Clear();
             for ( ; ; )
             {
@@ -127,12 +127,12 @@ namespace FormatChecker
 
                 // プログレスウィンドウ更新
                 iRecordCnt++;
-                // With fewer than 100 records iCnt2 is 0 and the progress window is updated on
-                // every record; otherwise once every iCnt2 records, e.g. 1,250 lines give an
+                // With fewer than 100 records iLineChkCnt is 0 and the progress window is updated on
+                // every record; otherwise once every iLineChkCnt records, e.g. 1,250 lines give an
                 // update every 12 records.
-                if ( iCnt2 == 0 || ( iCnt2 > 0 && (iRecordCnt % iCnt2) == 0 ) )
+                if ( iLineChkCnt == 0 || ( iLineChkCnt > 0 && (iRecordCnt % iLineChkCnt) == 0 ) )
                 {
-                    CheckComFunc.ProgressFormUpdate("筆界点情報チェック中", objFileInput.RecordNum, iNum, CheckDefine.m_objBgw);
+                    CheckComFunc.ProgressFormUpdate("筆界点情報チェック中", objFileInput.RecordNum, lineCount, CheckDefine.m_objBgw);
                 }
             }
 
@@ -249,14 +249,14 @@ namespace FormatChecker
                 Double.TryParse(items[iItem], out dY);
             }
 
-            // ★地図名座標値とのチェック（チェック数：３） 
+            // 筆界点座標が図郭外
             if ( objProcInfo.m_objExecInfoDic.ContainsKey("map") && objProcInfo.m_objMapInfoDic.Count > 0 && !Double.IsNaN(dX) && !Double.IsNaN(dY) )
             {
                 bool bRet_Chk = false;
                 foreach ( string strMapNo in objProcInfo.m_objMapInfoDic.Keys )
                 {
-                    POINT[] item = objProcInfo.m_objMapInfoDic[strMapNo];
-                    bRet_Chk = CheckComFunc.CheckIO(item[0], item[1], item[2], item[3], dX, dY);
+                    POINT[] zukakuArray = objProcInfo.m_objMapInfoDic[strMapNo];
+                    bRet_Chk = CheckComFunc.CheckIO(zukakuArray[0], zukakuArray[1], zukakuArray[2], zukakuArray[3], dX, dY);
                     if ( bRet_Chk )
                     {
                         break;
@@ -305,14 +305,14 @@ namespace FormatChecker
                                      LogInfo.ErrMess.記録されている値が指定範囲外です, strMsg);
                 }
 
-                // ★★地図名座標値座標点名表とのチェック（チェック数：１） 
+                // 筆界点の区分が図郭点（2）の筆界点が図郭線上にあるかチェック
                 if ( items[iItem].Equals("2") && !Double.IsNaN(dX) && !Double.IsNaN(dY) && objProcInfo.m_objMapInfoDic.Count > 0 )
                 {
                     bool bRet_Chk = false;
                     foreach ( string strMapNo in objProcInfo.m_objMapInfoDic.Keys )
                     {
-                        POINT[] item = objProcInfo.m_objMapInfoDic[strMapNo];
-                        if ( CheckComFunc.CheckLinePoint(item[0], item[1], item[2], item[3], dX, dY) )
+                        POINT[] zukakuArray = objProcInfo.m_objMapInfoDic[strMapNo];
+                        if ( CheckComFunc.CheckLinePoint(zukakuArray[0], zukakuArray[1], zukakuArray[2], zukakuArray[3], dX, dY) )
                         {
                             bRet_Chk = true;
                             break;
@@ -450,7 +450,7 @@ namespace FormatChecker
             iItem = 10;
             if ( !items[iItem].Equals("") )
             {
-                // 図根等との整合（チェック数：１）
+                // 図根点情報にあるかチェック
                 if ( objProcInfo.m_objExecInfoDic.ContainsKey("tcp") && !objProcInfo.m_objZukonTenDic.ContainsKey(items[iItem]) )
                 {
                     LogInfo.LogWrite(LogInfo.InspNo.筆界点＿図根点情報チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "図根点等の兼用",
@@ -483,7 +483,7 @@ namespace FormatChecker
             }
 
             // 筆界点名の重複チェック＆筆界点情報格納
-            bool bFudeKey = true;
+            bool bAddFlag = true;
             // A point is checked for duplicates and stored only when its name passed the
             // full-width check; records with an empty or rejected name are never stored.
             if ( strFudeten != "" )
@@ -493,7 +493,7 @@ namespace FormatChecker
                 {
                     LogInfo.LogWrite(LogInfo.InspNo.筆界点名重複チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "筆界点名称",
                                      LogInfo.ErrMess.筆界点名称が重複しています, strMsg);
-                    bFudeKey = false;
+                    bAddFlag = false;
                 }
 
                 // 筆界点情報座標重複チェック
@@ -513,7 +513,7 @@ namespace FormatChecker
 
                 // On a duplicate name the first record's point is kept, and Dictionary.Add would
                 // throw if this ran for a key that already exists.
-                if ( bFudeKey )
+                if ( bAddFlag )
                 {
                     POINT objPoint = new POINT();
 

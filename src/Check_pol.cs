@@ -117,7 +117,6 @@ namespace FormatChecker
                 {
                     //前回読込結果を設定
                     strRecord = strWrk;
-                    iRtn = 1;
                     iNeedRead = 0;
                 }
 
@@ -166,7 +165,7 @@ namespace FormatChecker
                 List<POINT> listPoints = new List<POINT>();
 
                 // 項目書式エラー有無
-                bool bChkOk = false;
+                bool bChkErr = false;
 
                 // Reads boundary-point records until end of file, a read failure, or the next
                 // six-field header; every record in between belongs to the polygon whose header
@@ -223,15 +222,15 @@ namespace FormatChecker
                         if (iFudekaiRet != 0)
                         {
                             //項目書式エラーの場合は、図形構成チェックを行わない
-                            bChkOk = true;
+                            bChkErr = true;
                         }
                     }
 
                 }
 
-                // bChkOk is set when any point record has a format error; the shape checks are
+                // bChkErr is set when any point record has a format error; the shape checks are
                 // then skipped, because the point lists may be incomplete.
-                if (!bChkOk)
+                if (!bChkErr)
                 {
                     // A point count that was empty or not numeric was stored as int.MaxValue, so
                     // it passes this test and fails the count comparison below instead.
@@ -247,7 +246,7 @@ namespace FormatChecker
                     {
                         string strStartName = ListTenName[0];
                         string endName = ListTenName[ListTenName.Count - 1];
-                        int endSenbanShubetu = listSenbunShubetu[ListTenName.Count - 1];
+                        int endSenbunShubetu = listSenbunShubetu[ListTenName.Count - 1];
 
                         // 始点と終点の名称が異なる場合はエラー
                         if (strStartName != endName)
@@ -256,7 +255,7 @@ namespace FormatChecker
                         }
 
                         // 終点の線分種別が0でない場合はエラー
-                        if (endSenbanShubetu != 0)
+                        if (endSenbunShubetu != 0)
                         {
                             LogInfo.LogWrite(LogInfo.InspNo.ポリゴン構成チェック, LogInfo.ErrorKind.エラー, Extension, iEndPoint, "線分種別", LogInfo.ErrMess.筆図形の終点の線分種別が0最終点＿となっていません, strKeyItem);
                         }
@@ -468,13 +467,13 @@ namespace FormatChecker
             objPoint = new POINT();
 
             int iRecordCount = items.GetLength(0) - 1;
-            if (iRecordCount != 1)
+            if (iRecordCount != MaxItem2 - 1)
             {
                 //ファイル形式エラー
                 LogInfo.LogWrite(LogInfo.InspNo.ファイル形式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "", LogInfo.ErrMess.記録されている項目数が正しくありません, strKeyItem);
                 // Fewer than two fields means there is no segment type field to read, so checking
                 // stops there. Extra fields are logged and then ignored.
-                if (iRecordCount < 1)
+                if (iRecordCount < MaxItem2 - 1)
                 {
                     //項目不正は以降のチェックを行わない
                     return 1;
@@ -483,7 +482,6 @@ namespace FormatChecker
 
             int iErrCnt = 0;
             int iCheckNum = 0;
-            iCheckNum = 0;
             if (items[iCheckNum].Equals(""))
             {
                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "筆界点名称", LogInfo.ErrMess.データが格納されていません, strKeyItem);

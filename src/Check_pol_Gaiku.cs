@@ -6,8 +6,8 @@ namespace FormatChecker
 {
     public class Check_pol_Gaiku
     {
-        const Int32 MaxItem = 6;       // 明細行最大項目数
-        const Int32 MaxItem2 = 2;       // 明細行最大項目数
+        const Int32 MaxItem = 6;       // ポリゴン情報レコードの項目数
+        const Int32 MaxItem2 = 2;       // 筆界点レコードの項目数
         private static string Extension = "pol";                    // 拡張子
         private static string m_strFilePath;                        // ファイルパス
 
@@ -17,12 +17,11 @@ namespace FormatChecker
         //=============================================================================
         public Check_pol_Gaiku()
         {
-            return;
         }
 
         //=============================================================================
         //　機能　　  ：　街区図形情報チェックを行う
-        //　入力　　  ：　objProcInfo                CPROCINFO処理情報
+        //　入力　　  ：　objProcInfo                PROCINFO処理情報
         //　入力/出力　：　
         //　出力　　  ：
         //　戻り値　　：　int ＯＫ:0 エラー:0以外
@@ -46,7 +45,7 @@ namespace FormatChecker
 
             // ファイルが命名規則に則っているかチェックする
             iRetCode = CheckComFunc.IsFileNameCheck(m_strFilePath);
-            if (iRetCode == (int)1)
+            if (iRetCode == 1)
             {
                 LogInfo.LogWrite(LogInfo.InspNo.ファイル命名規則チェック, LogInfo.ErrorKind.エラー, Extension, 0, "ファイル名", LogInfo.ErrMess.ファイル名が指定様式と異なります);
             }
@@ -60,7 +59,7 @@ namespace FormatChecker
             var MaxLine = objFileInput.GetLineNo(m_strFilePath);
             CheckComFunc.ProgressFormUpdate("筆・長狭物図形情報チェック中", 1, MaxLine, CheckDefine.m_objBgw);
             int iRet = objFileInput.Open(m_strFilePath);
-            if (iRet < (int)0)
+            if (iRet < 0)
             {
                 LogInfo.LogWrite(LogInfo.InspNo.ファイル存在チェック, LogInfo.ErrorKind.エラー, Extension, 0, "ファイル", LogInfo.ErrMess.ファイルオープン異常);
                 return -1;                   // 重大なエラー
@@ -68,23 +67,23 @@ namespace FormatChecker
             objFileInput.Initialize();
             iRetCode = 0;
             string strLine = "";                    // １行入力バッファ
-            int isstatus = 0;                       // 0=レコード処理以降、 1=線分
-            int nStartRecord = 0;                      // 最終筆界点のレコード番号
-            int nEndRecord = 0;                        // 街区図形の開始レコード番号
-            string oldline = "";                    // 前線分
+            int isstatus = 0;                       // 0=次の行を読む、 1=先読みした行を使う
+            int nEndPoint = 0;                      // 最終筆界点のレコード番号
+            int nGaikuStartRecord = 0;                        // 街区図形の開始レコード番号
+            string oldline = "";                    // 先読みした次のヘッダ行
             string strStartTen = "";                // 街区図形の始点名称
-            string strChiban = "";                  // 地番
-            var nOKZohuKai = new Dictionary<string, int>(); // 地番、街区図形番号
+            string strEndTen = "";                  // 街区図形の終点名称
+            var objChibanGaikuNoDic = new Dictionary<string, int>(); // 地番、街区図形番号
             GAIKUCHIBANKOUSEIINFO tiInfo = new GAIKUCHIBANKOUSEIINFO();
             bool isKouseiError = false;             // ポリゴン構成エラー
 
-            int k = 0;
-            int nChum = 0;
+            int nDataCnt = 0;
+            int nKeyLine = 0;
             // Progress is updated every hundredth of the file; for files under 100 lines nCheckCnt
             // is 0 and the bar is updated on every record. Example: 2,500 lines give an update
             // every 25 records.
             int nCheckCnt = MaxLine / 100;               // 進捗更新間隔
-            int m = 0;
+            int nCheckNo = 0;
             int nWriteCnt = 0;
             while (true)
             {
@@ -101,7 +100,7 @@ namespace FormatChecker
                 if (isstatus == 0)
                 {
                     iRet = objFileInput.Read(out strLine);
-                    if (iRet < (int)0)
+                    if (iRet < 0)
                     {
                         LogInfo.LogWrite(LogInfo.InspNo.ファイル存在チェック, LogInfo.ErrorKind.エラー, Extension, 0, "ファイル", LogInfo.ErrMess.ファイルリード異常);
                         iRetCode = -1;
@@ -114,19 +113,16 @@ namespace FormatChecker
                 }
                 else
                 {
-                    // iRet is forced to 1 so the end-of-file test at the bottom of the loop does
-                    // not fire for a held header line.
                     strLine = oldline;
-                    iRet = 1;
                     isstatus = 0;
                 }
                 var items = strLine.Split(',');                                      // カンマで分割
                 FUDEINFO fInfo = new FUDEINFO();
-                string strFudeInfo = "";
-                var rc = CheckFudeRecord(ref CheckDefine.m_objProcInfo, objFileInput, items, ref fInfo, ref strFudeInfo);
+                string strKeyItem = "";
+                var rc = CheckFudeRecord(ref CheckDefine.m_objProcInfo, objFileInput, items, ref fInfo, ref strKeyItem);
 
                 // 進捗バー更新
-                if (nCheckCnt == 0 || (nCheckCnt > 0 && (m % nCheckCnt == 0)))
+                if (nCheckCnt == 0 || (nCheckCnt > 0 && (nCheckNo % nCheckCnt == 0)))
                 {
                     CheckComFunc.ProgressFormUpdate("筆・長狭物図形情報チェック中", objFileInput.RecordNum, MaxLine, CheckDefine.m_objBgw);
                 }
@@ -138,29 +134,28 @@ namespace FormatChecker
                     // record number and label text, for use by later checks.
                     if (!objProcInfo.m_objPolShozaiChibanDic.ContainsKey(strKey))
                     {
-                        object[] objArray = new object[2] { objFileInput.RecordNum, strFudeInfo };
+                        object[] objArray = new object[2] { objFileInput.RecordNum, strKeyItem };
                         objProcInfo.m_objPolShozaiChibanDic.Add(strKey, objArray);
                     }
 
                     // The same parcel key may appear more than once within one chain, since one
                     // outline can take several records; it is a duplicate only when it shows up
                     // again in a different chain.
-                    if (nOKZohuKai.ContainsKey(strKey)) // 地番重複チェック
+                    if (objChibanGaikuNoDic.ContainsKey(strKey)) // 地番重複チェック
                     {
-                        if (nOKZohuKai[strKey] != nWriteCnt)
+                        if (objChibanGaikuNoDic[strKey] != nWriteCnt)
                         {
-                            LogInfo.LogWrite(LogInfo.InspNo.筆長狭物図形地番重複チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "地番", LogInfo.ErrMess.街区図形の地番が重複しています, strFudeInfo);
+                            LogInfo.LogWrite(LogInfo.InspNo.筆長狭物図形地番重複チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "地番", LogInfo.ErrMess.街区図形の地番が重複しています, strKeyItem);
                         }
                     }
                     else
                     {
-                        nOKZohuKai.Add(strKey, nWriteCnt);
+                        objChibanGaikuNoDic.Add(strKey, nWriteCnt);
                     }
                 }
-                nChum = objFileInput.RecordNum;
-                var iOoazaCd = fInfo.m_strLvilCode + " " + fInfo.m_strSvilCode;     // 大字コード小字コード
+                nKeyLine = objFileInput.RecordNum;
                 /* 一行目の項目数・項目内容のチェックが終わったらデータレコード２行目以降を読み出す */
-                List<string> objChihan = new List<string>();                         // 地番リスト
+                List<string> objTenName = new List<string>();                         // 筆界点名称リスト
                 List<int> objSenbun = new List<int>();                               // 線分種別リスト
                 List<POINT> objTen = new List<POINT>();                              // 位置リスト
                 bool isError = false;
@@ -182,7 +177,7 @@ namespace FormatChecker
                     // A line that splits into six fields (five commas) is taken as the next block
                     // header, which ends this block's point list; any other field count is treated
                     // as a boundary point record.
-                    if ((tItems.GetLength(0) - 1) == 5)                              // 項目数が "5" だったら次のレコードタイプを処理します
+                    if ((tItems.GetLength(0) - 1) == (MaxItem - 1))                              // 項目数が "5" だったら次のレコードタイプを処理します
                     {
                         oldline = strLine;
                         isstatus = 1;
@@ -190,23 +185,23 @@ namespace FormatChecker
                     }
 
                     // 筆界点処理
-                    m++;
+                    nCheckNo++;
                     string strTenName;
                     int iKouseisenType;
                     POINT objFudeTenData;
-                    var ans = CheckFudekaiRecord(ref CheckDefine.m_objProcInfo, objFileInput, tItems, strFudeInfo, out strTenName, out iKouseisenType, out objFudeTenData);
+                    var ans = CheckFudekaiRecord(ref CheckDefine.m_objProcInfo, objFileInput, tItems, strKeyItem, out strTenName, out iKouseisenType, out objFudeTenData);
 
                     // 進捗バー更新
-                    if (nCheckCnt == 0 || (nCheckCnt > 0 && (m % nCheckCnt == 0)))
+                    if (nCheckCnt == 0 || (nCheckCnt > 0 && (nCheckNo % nCheckCnt == 0)))
                     {
                         CheckComFunc.ProgressFormUpdate("筆・長狭物図形情報チェック中", objFileInput.RecordNum, MaxLine, CheckDefine.m_objBgw);
                     }
                     if (strTenName != "")
                     {
-                        objChihan.Add(strTenName);
+                        objTenName.Add(strTenName);
                         objSenbun.Add(iKouseisenType);
                         objTen.Add(objFudeTenData);
-                        nStartRecord = objFileInput.RecordNum;
+                        nEndPoint = objFileInput.RecordNum;
                     }
                     if (ans != 0)
                     {
@@ -219,45 +214,45 @@ namespace FormatChecker
                 } //while(true) 筆界点処理
                 if (isError == false)
                 {
-                    if (fInfo.m_iFudeTenNo < (int)1)
+                    if (fInfo.m_iFudeTenNo < 1)
                     {
-                        LogInfo.LogWrite(LogInfo.InspNo.ポリゴン構成チェック, LogInfo.ErrorKind.エラー, Extension, nChum, "筆界点数", LogInfo.ErrMess.街区境界線の場合＿1以上の筆界点が必要です, strFudeInfo);
+                        LogInfo.LogWrite(LogInfo.InspNo.ポリゴン構成チェック, LogInfo.ErrorKind.エラー, Extension, nKeyLine, "筆界点数", LogInfo.ErrMess.街区境界線の場合＿1以上の筆界点が必要です, strKeyItem);
                         // Skipping here with continue also skips the chain bookkeeping below and
-                        // the k increment, so this record is neither counted nor added to an
+                        // the nDataCnt increment, so this record is neither counted nor added to an
                         // outline.
                         continue;
                     }
-                    if (fInfo.m_iFudeTenNo != objChihan.Count)
+                    if (fInfo.m_iFudeTenNo != objTenName.Count)
                     {
-                        LogInfo.LogWrite(LogInfo.InspNo.ポリゴン構成チェック, LogInfo.ErrorKind.エラー, Extension, nChum, "筆界点数", LogInfo.ErrMess.筆界点数と記録されている筆界点の数が一致しません, strFudeInfo);
+                        LogInfo.LogWrite(LogInfo.InspNo.ポリゴン構成チェック, LogInfo.ErrorKind.エラー, Extension, nKeyLine, "筆界点数", LogInfo.ErrMess.筆界点数と記録されている筆界点の数が一致しません, strKeyItem);
                         continue;
                     }
                     // The last point of every record must carry line type 0, which marks the final
                     // point.
-                    if (objSenbun[objChihan.Count - 1] != (int)0)
+                    if (objSenbun[objTenName.Count - 1] != 0)
                     {
-                        LogInfo.LogWrite(LogInfo.InspNo.ポリゴン構成チェック, LogInfo.ErrorKind.エラー, Extension, nStartRecord, "線分種別", LogInfo.ErrMess.筆図形の終点の線分種別が0最終点＿となっていません, strFudeInfo);
+                        LogInfo.LogWrite(LogInfo.InspNo.ポリゴン構成チェック, LogInfo.ErrorKind.エラー, Extension, nEndPoint, "線分種別", LogInfo.ErrMess.筆図形の終点の線分種別が0最終点＿となっていません, strKeyItem);
                     }
                     int iGeoRet = CheckComFunc.GeometricCheckOfFudeArea(false, objTen, objSenbun);
-                    if (iGeoRet == (int)1)
+                    if (iGeoRet == 1)
                     {
-                        LogInfo.LogWrite(LogInfo.InspNo.筆界点＿筆長狭物図形情報チェック, LogInfo.ErrorKind.エラー, Extension, nChum, "筆界点名称", LogInfo.ErrMess.図形の構成が正しくありません, strFudeInfo);
+                        LogInfo.LogWrite(LogInfo.InspNo.筆界点＿筆長狭物図形情報チェック, LogInfo.ErrorKind.エラー, Extension, nKeyLine, "筆界点名称", LogInfo.ErrMess.図形の構成が正しくありません, strKeyItem);
                     }
                     // Each line between consecutive points is checked against the status of both
                     // end points; status 2 and 3 are compared with line types 1, 6 and 7.
-                    if (objChihan.Count > 1)
+                    if (objTenName.Count > 1)
                     {
                         bool is67 = false;
-                        for (int iout = 0; iout < objChihan.Count - 1; iout++)
+                        for (int iout = 0; iout < objTenName.Count - 1; iout++)
                         {
                             bool isOk = true;
                             int iSenbun = objSenbun[iout];
-                            string sChihan1 = objChihan[iout];
-                            string sChihan2 = objChihan[iout + 1];
+                            string sTenName1 = objTenName[iout];
+                            string sTenName2 = objTenName[iout + 1];
                             // 筆界点情報（pnt）が実行対象なら、isError が偽の時は全ての名称が辞書にある。
                             // 実行対象でなければ名称を照合していないので、点の状態は 0（どの線分種別とも適合）とみなす
-                            int iTenJyoutai1 = objProcInfo.m_objExecInfoDic.ContainsKey("pnt") ? objProcInfo.m_objFudeTenDic[sChihan1].m_iTenJyoutai : 0;
-                            int iTenJyoutai2 = objProcInfo.m_objExecInfoDic.ContainsKey("pnt") ? objProcInfo.m_objFudeTenDic[sChihan2].m_iTenJyoutai : 0;
+                            int iTenJyoutai1 = objProcInfo.m_objExecInfoDic.ContainsKey("pnt") ? objProcInfo.m_objFudeTenDic[sTenName1].m_iTenJyoutai : 0;
+                            int iTenJyoutai2 = objProcInfo.m_objExecInfoDic.ContainsKey("pnt") ? objProcInfo.m_objFudeTenDic[sTenName2].m_iTenJyoutai : 0;
                             // A line from a status 2 point may not be type 1 unless it leads to a
                             // status 3 point; toward a status 3 point, types 1 and 7 are both
                             // refused.
@@ -338,8 +333,8 @@ namespace FormatChecker
                             if (isOk == false)
                             {
                                 // The record number points at the line of the start point: the
-                                // header is nChum, so point iout sits at nChum + iout + 1.
-                                LogInfo.LogWrite(LogInfo.InspNo.筆界点＿筆長狭物図形情報チェック, LogInfo.ErrorKind.エラー, Extension, (nChum + iout + 1), "線分種別", LogInfo.ErrMess.線分種別が筆界点情報と適合しません, strFudeInfo);
+                                // header is nKeyLine, so point iout sits at nKeyLine + iout + 1.
+                                LogInfo.LogWrite(LogInfo.InspNo.筆界点＿筆長狭物図形情報チェック, LogInfo.ErrorKind.エラー, Extension, (nKeyLine + iout + 1), "線分種別", LogInfo.ErrMess.線分種別が筆界点情報と適合しません, strKeyItem);
                             }
                             // Any type 6 or 7 line puts the parcel key on the list used by other
                             // checks; the key is added at most once.
@@ -347,7 +342,7 @@ namespace FormatChecker
                             {
                                 is67 = true;
                             }
-                        } // for (iOut = 0; iOut < iItemCnt - 1; iOut++)
+                        } // for (iout = 0; iout < objTenName.Count - 1; iout++)
                         if (is67 == true)
                         {
                             if (objProcInfo.m_objGaikuSenbun67List.Contains(strKey) == false)
@@ -358,8 +353,8 @@ namespace FormatChecker
                     }
                     else if (objProcInfo.m_objExecInfoDic.ContainsKey("pnt"))    // 課題No.12-0027（点の状態は筆界点情報が実行対象の時だけ引く）
                     {
-                        string sChihan = objChihan[0];
-                        int iTenJyoutai = objProcInfo.m_objFudeTenDic[sChihan].m_iTenJyoutai;
+                        string sTenName = objTenName[0];
+                        int iTenJyoutai = objProcInfo.m_objFudeTenDic[sTenName].m_iTenJyoutai;
                         if ((iTenJyoutai == 2) || (iTenJyoutai == 3))
                         {
                             if (objProcInfo.m_objGaikuSenbun67List.Contains(strKey) == false)
@@ -382,70 +377,70 @@ namespace FormatChecker
                     objProcInfo.m_objGaikuTenJyoutai0List.Add(strKey);
                 }
                 // 筆界点名称が１つも取れなかったレコードは街区図形をつなげないので、数えずに次へ
-                if (objChihan.Count == 0)
+                if (objTenName.Count == 0)
                 {
                     continue;
                 }
                 if (strStartTen == "")
                 {
-                    strStartTen = objChihan[0];   // チェックここから
-                    nEndRecord = nChum;
+                    strStartTen = objTenName[0];   // チェックここから
+                    nGaikuStartRecord = nKeyLine;
                     tiInfo.Init();
-                    tiInfo.m_iStartRecNo = nChum;
+                    tiInfo.m_iStartRecNo = nKeyLine;
                     tiInfo.m_objChibanList.Add(strKey);
                 }
                 else
                 {
                     tiInfo.m_objChibanList.Add(strKey);
                 }
-                if (strChiban != "")
+                if (strEndTen != "")
                 {
                     // When a record does not start where the previous record ended, the open chain
                     // is logged, saved as it stands and a new chain is started from this record.
-                    if (strChiban != objChihan[0])
+                    if (strEndTen != objTenName[0])
                     {
-                        LogInfo.LogWrite(LogInfo.InspNo.ポリゴン構成チェック, LogInfo.ErrorKind.エラー, Extension, nEndRecord, "筆界点名称", LogInfo.ErrMess.街区図形の始点と終点の名称が異なります, strFudeInfo);
+                        LogInfo.LogWrite(LogInfo.InspNo.ポリゴン構成チェック, LogInfo.ErrorKind.エラー, Extension, nGaikuStartRecord, "筆界点名称", LogInfo.ErrMess.街区図形の始点と終点の名称が異なります, strKeyItem);
                         isKouseiError = true;                                     // ポリゴン構成関連で以下のチェックを飛ばすため
-                        strStartTen = objChihan[0];   // チェックここから
-                        strChiban = objChihan[objChihan.Count - 1];
-                        nEndRecord = nChum;
+                        strStartTen = objTenName[0];   // チェックここから
+                        strEndTen = objTenName[objTenName.Count - 1];
+                        nGaikuStartRecord = nKeyLine;
                         tiInfo.m_objChibanList.RemoveAt(tiInfo.m_objChibanList.Count - 1);     // 上で加えたこのレコードの地番は新しい街区図形の方に入れる
                         objProcInfo.m_objGaikuKouseiChibanList.Add(tiInfo);
                         tiInfo.Init();
-                        tiInfo.m_iStartRecNo = nChum;
+                        tiInfo.m_iStartRecNo = nKeyLine;
                         tiInfo.m_objChibanList.Add(strKey);
                     }
                     else
                     {
-                        strChiban = objChihan[objChihan.Count - 1];
+                        strEndTen = objTenName[objTenName.Count - 1];
                     }
                 }
                 else
                 {
-                    strChiban = objChihan[objChihan.Count - 1];
+                    strEndTen = objTenName[objTenName.Count - 1];
                 }
                 // Closing a chain bumps nWriteCnt, so nWriteCnt counts closed block outlines; it
                 // also serves as the chain number used by the duplicate-parcel check.
-                if (strStartTen != "" && strChiban != "" && strStartTen == strChiban)
+                if (strStartTen != "" && strEndTen != "" && strStartTen == strEndTen)
                 {
                     strStartTen = "";                  // チェックここまで
-                    strChiban = "";
+                    strEndTen = "";
                     nWriteCnt++;
                     objProcInfo.m_objGaikuKouseiChibanList.Add(tiInfo);
                 }
                 else if (iRet == 0)
                 {
-                    LogInfo.LogWrite(LogInfo.InspNo.ポリゴン構成チェック, LogInfo.ErrorKind.エラー, Extension, nEndRecord, "筆界点名称", LogInfo.ErrMess.街区図形の始点と終点の名称が異なります, strFudeInfo);
+                    LogInfo.LogWrite(LogInfo.InspNo.ポリゴン構成チェック, LogInfo.ErrorKind.エラー, Extension, nGaikuStartRecord, "筆界点名称", LogInfo.ErrMess.街区図形の始点と終点の名称が異なります, strKeyItem);
                     isKouseiError = true;                                         // ポリゴン構成関連で以下のチェックを飛ばすため
                 }
-                // k counts every header that reaches the end of the loop body and is stored as the
+                // nDataCnt counts every header that reaches the end of the loop body and is stored as the
                 // data count of this file.
-                k++;
-                m++;
-            } //whie (true)
+                nDataCnt++;
+                nCheckNo++;
+            } //while (true)
             // PROCINFO entries may be value types, so the changed entry is written back into the
             // dictionary.
-            objExecInfo.m_iDataCnt = k;
+            objExecInfo.m_iDataCnt = nDataCnt;
             objProcInfo.m_objExecInfoDic[Extension] = objExecInfo;
             // The block count is compared only when no outline error occurred, because a broken
             // chain would make nWriteCnt wrong anyway.
@@ -463,7 +458,7 @@ namespace FormatChecker
 
         //=============================================================================
         //　機能　　  ：　筆図形情報チェック（１レコード）を行う
-        //　入力　　  ：　objProcInfo                CPROCINFO処理情報
+        //　入力　　  ：　objProcInfo                PROCINFO処理情報
         //　入力/出力　：　
         //　出力　　  ：
         //　戻り値　　：　int ＯＫ:0  エラー:エラー数
@@ -474,10 +469,10 @@ namespace FormatChecker
             // A header must have exactly six fields; fewer fields stop the check at once, while
             // extra fields are logged and the first six are still checked.
             int cnt = items.GetLength(0) - 1;
-            if (cnt != 5)
+            if (cnt != (MaxItem - 1))
             {
                 LogInfo.LogWrite(LogInfo.InspNo.ファイル形式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "", LogInfo.ErrMess.記録されている項目数が正しくありません, strKeyItem);
-                if (cnt < 5)
+                if (cnt < (MaxItem - 1))
                 {
                     return 1;
                 }
@@ -615,22 +610,22 @@ namespace FormatChecker
             int cnt = items.GetLength(0) - 1;
             // A point record needs exactly two fields; with only one field the record is rejected
             // before any field is read.
-            if (cnt != 1)
+            if (cnt != (MaxItem2 - 1))
             {
                 LogInfo.LogWrite(LogInfo.InspNo.ファイル形式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "", LogInfo.ErrMess.記録されている項目数が正しくありません, strKeyItem);
-                if (cnt < 1)
+                if (cnt < (MaxItem2 - 1))
                 {
                     return 1;
                 }
             }
-            int TenCount = 0;
+            int ErrCount = 0;
             int index = 0;
             //1:筆界点名称
             index = 0;
             if (items[index].Equals(""))
             {
                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "筆界点名称", LogInfo.ErrMess.データが格納されていません, strKeyItem);
-                TenCount++;
+                ErrCount++;
             }
             else if (!CheckComFunc.IsZenkaku(items[index]))
             {
@@ -653,7 +648,7 @@ namespace FormatChecker
                     if (!objProcInfo.m_objFudeTenDic.ContainsKey(strTenName))
                     {
                         LogInfo.LogWrite(LogInfo.InspNo.筆界点＿筆長狭物図形情報チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "筆界点名称", LogInfo.ErrMess.筆界点が筆界点情報に記録されていません, strKeyItem);
-                        TenCount++;
+                        ErrCount++;
                     }
                     else
                     {
@@ -670,23 +665,23 @@ namespace FormatChecker
             if (items[index].Equals(""))
             {
                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "線分種別", LogInfo.ErrMess.データが格納されていません, strKeyItem);
-                TenCount++;
+                ErrCount++;
             }
             else if (!int.TryParse(items[index], out Senbun))
             {
                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "線分種別", LogInfo.ErrMess.記録されている値が指定のデータ型と異なります, strKeyItem);
-                TenCount++;
+                ErrCount++;
             }
             else if (!SenbunShubetuList.Contains(items[index]))
             {
                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "線分種別", LogInfo.ErrMess.記録されている値が指定範囲外です, strKeyItem);
-                TenCount++;
+                ErrCount++;
             }
             else
             {
                 iSenbunShubetu = int.Parse(items[index]);
             }
-            return TenCount;
+            return ErrCount;
         }
     }
 }

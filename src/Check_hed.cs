@@ -154,7 +154,7 @@ namespace FormatChecker
             bool bFirst = (objFileInput.RecordNum == 1);                        // 先頭レコードか（ヘッダ情報を取る）
 
             // 項目数チェック（一般：7項目、街区：8項目）
-            iLen = items.GetLength(0) - 1; // 項目数
+            iLen = items.GetLength(0) - 1; // 項目数 - 1
             int iMaxLen = (bGaiku ? MaxItemGaiku : MaxItem) - 1;
             if(iLen != iMaxLen)
             {

@@ -85,11 +85,10 @@ namespace FormatChecker
             strBuf = "";
             int dataCnt = 0;            // 読込データ件数
 
-            int iOldPercentage = 0;       // 以前の経過率
-            int iPercentage = 0;          // 現時点での経過率
+            int iLineChkCnt = 0;          // 進捗更新間隔
 
-            // 1%更新したかどうか
-            iOldPercentage = (int)(lineCount / 100);
+            // 1%ごとに更新する件数
+            iLineChkCnt = lineCount / 100;
 
             // 座標重複チェック用リストは静的なので、ファイル毎に空にする
             m_objZahyouList.Clear();
@@ -118,17 +117,15 @@ namespace FormatChecker
 
                 // プログレスバーを更新する
                 // 更新単位は件数を100で割って取得した件数毎に更新する
-                if(!iOldPercentage.Equals(0))
+                if(iLineChkCnt != 0)
                 {
-                    if((dataCnt % iOldPercentage) != 0)
+                    if((dataCnt % iLineChkCnt) != 0)
                     {
                         continue;
                     }
                 }
 
-                iPercentage = FileInput.RecordNum;                       // 経過率を計算する
-
-                CheckComFunc.ProgressFormUpdate("図根点等情報チェック中", iPercentage, lineCount, CheckDefine.m_objBgw);
+                CheckComFunc.ProgressFormUpdate("図根点等情報チェック中", FileInput.RecordNum, lineCount, CheckDefine.m_objBgw);
 
             }
             objExecInfo.m_iDataCnt = dataCnt;
@@ -331,8 +328,7 @@ namespace FormatChecker
                         if( CheckComFunc.IsNumber(strOriYear) && CheckComFunc.IsNumber(strOriMonth) )
                         {
                             strDate = strOriYear + "/" + strOriMonth;
-                            int Norengo = 0;
-                            if( CheckComFunc.DateCheckSeireki(strDate, Norengo) == false )
+                            if( CheckComFunc.DateCheckSeireki(strDate, 0) == false )
                             {
                                 LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum, "測量年月", LogInfo.ErrMess.日付の形式が正しくありません , strMess);
                             }

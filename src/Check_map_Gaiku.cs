@@ -854,9 +854,9 @@ namespace FormatChecker
             if (scale > 0)
             {
                 // The scale is converted to double before dividing. Integer division would give 0
-                // for any scale below 1000. Example: scale 500 gives ZSC 0.5, so a 300×400 frame
+                // for any scale below 1000. Example: scale 500 gives dScaleFactor 0.5, so a 300×400 frame
                 // spans 150 in X and 200 in Y.
-                double ZSC = System.Convert.ToDouble(scale) / 1000;
+                double dScaleFactor = System.Convert.ToDouble(scale) / 1000;
                 // 座標は小数点以下3桁なので、差が 0.0005 未満なら同じ長さとみなす
                 // The size is checked only for datum 1 with code "1" and for datum 2 with code
                 // "2". Other combinations get no size check.
@@ -865,7 +865,7 @@ namespace FormatChecker
                     if (strMapNoKubun == "1")
                     {
                         //日本測地系で30’X40'ではない場合
-                        if (Math.Abs(dblZukakuKX - dblZukakuZX - 300 * ZSC) >= 0.0005)
+                        if (Math.Abs(dblZukakuKX - dblZukakuZX - 300 * dScaleFactor) >= 0.0005)
                         {
                             ret = 1;
                             LogInfo.LogWrite(
@@ -877,7 +877,7 @@ namespace FormatChecker
                                 LogInfo.ErrMess.図郭のサイズが30＿40で記録されていません,
                                 msg);
                         }
-                        else if (Math.Abs(dblZukakuUX - dblZukakuRX - 300 * ZSC) >= 0.0005)
+                        else if (Math.Abs(dblZukakuUX - dblZukakuRX - 300 * dScaleFactor) >= 0.0005)
                         {
                             ret = 1;
                             LogInfo.LogWrite(
@@ -890,7 +890,7 @@ namespace FormatChecker
                                 msg);
                         }
 
-                        if (Math.Abs(dblZukakuRY - dblZukakuZY - 400 * ZSC) >= 0.0005)
+                        if (Math.Abs(dblZukakuRY - dblZukakuZY - 400 * dScaleFactor) >= 0.0005)
                         {
                             ret = 1;
                             LogInfo.LogWrite(
@@ -902,7 +902,7 @@ namespace FormatChecker
                                 LogInfo.ErrMess.図郭のサイズが30＿40で記録されていません,
                                 msg);
                         }
-                        else if (Math.Abs(dblZukakuUY - dblZukakuKY - 400 * ZSC) >= 0.0005)
+                        else if (Math.Abs(dblZukakuUY - dblZukakuKY - 400 * dScaleFactor) >= 0.0005)
                         {
                             ret = 1;
                             LogInfo.LogWrite(
@@ -919,7 +919,7 @@ namespace FormatChecker
                         // either from the fields or from the edges above.
                         if (ret == 0)
                         {
-                            if (Math.Abs(dblZukakuUX - dblZukakuZX - 300 * ZSC) >= 0.0005)
+                            if (Math.Abs(dblZukakuUX - dblZukakuZX - 300 * dScaleFactor) >= 0.0005)
                             {
                                 ret = 1;
                                 LogInfo.LogWrite(
@@ -931,7 +931,7 @@ namespace FormatChecker
                                     LogInfo.ErrMess.図郭のサイズが30＿40で記録されていません,
                                     msg);
                             }
-                            if (Math.Abs(dblZukakuUY - dblZukakuZY - 400 * ZSC) >= 0.0005)
+                            if (Math.Abs(dblZukakuUY - dblZukakuZY - 400 * dScaleFactor) >= 0.0005)
                             {
                                 ret = 1;
                                 LogInfo.LogWrite(
@@ -948,17 +948,17 @@ namespace FormatChecker
                 }
                 else if (objProcInfo.m_objHeadInfo.m_iSokuchiSeika == 2)
                 {
-                    // Either size may pass: 300×400 or 250×350 times ZSC. Which one is tested on Y
+                    // Either size may pass: 300×400 or 250×350 times dScaleFactor. Which one is tested on Y
                     // is decided by the X spans. At scale 500 that is 150×200 or 125×175.
                     if (strMapNoKubun == "2")
                     {
-                        if (Math.Abs(dblZukakuKX - dblZukakuZX - 300 * ZSC) < 0.0005 &&
-                            Math.Abs(dblZukakuUX - dblZukakuRX - 300 * ZSC) < 0.0005 &&
-                            Math.Abs(dblZukakuUX - dblZukakuZX - 300 * ZSC) < 0.0005)
+                        if (Math.Abs(dblZukakuKX - dblZukakuZX - 300 * dScaleFactor) < 0.0005 &&
+                            Math.Abs(dblZukakuUX - dblZukakuRX - 300 * dScaleFactor) < 0.0005 &&
+                            Math.Abs(dblZukakuUX - dblZukakuZX - 300 * dScaleFactor) < 0.0005)
                         {
-                            if (Math.Abs(dblZukakuRY - dblZukakuZY - 400 * ZSC) >= 0.0005 ||
-                                Math.Abs(dblZukakuUY - dblZukakuKY - 400 * ZSC) >= 0.0005 ||
-                                Math.Abs(dblZukakuUY - dblZukakuZY - 400 * ZSC) >= 0.0005)
+                            if (Math.Abs(dblZukakuRY - dblZukakuZY - 400 * dScaleFactor) >= 0.0005 ||
+                                Math.Abs(dblZukakuUY - dblZukakuKY - 400 * dScaleFactor) >= 0.0005 ||
+                                Math.Abs(dblZukakuUY - dblZukakuZY - 400 * dScaleFactor) >= 0.0005)
                             {
                                 //世界測地系の場合
                                 LogInfo.LogWrite(
@@ -972,13 +972,13 @@ namespace FormatChecker
                                 ret = 1;
                             }
                         }
-                        else if (Math.Abs(dblZukakuKX - dblZukakuZX - 250 * ZSC) < 0.0005 &&
-                        Math.Abs(dblZukakuUX - dblZukakuRX - 250 * ZSC) < 0.0005 &&
-                        Math.Abs(dblZukakuUX - dblZukakuZX - 250 * ZSC) < 0.0005)
+                        else if (Math.Abs(dblZukakuKX - dblZukakuZX - 250 * dScaleFactor) < 0.0005 &&
+                        Math.Abs(dblZukakuUX - dblZukakuRX - 250 * dScaleFactor) < 0.0005 &&
+                        Math.Abs(dblZukakuUX - dblZukakuZX - 250 * dScaleFactor) < 0.0005)
                         {
-                            if (Math.Abs(dblZukakuRY - dblZukakuZY - 350 * ZSC) >= 0.0005 ||
-                                Math.Abs(dblZukakuUY - dblZukakuKY - 350 * ZSC) >= 0.0005 ||
-                                Math.Abs(dblZukakuUY - dblZukakuZY - 350 * ZSC) >= 0.0005)
+                            if (Math.Abs(dblZukakuRY - dblZukakuZY - 350 * dScaleFactor) >= 0.0005 ||
+                                Math.Abs(dblZukakuUY - dblZukakuKY - 350 * dScaleFactor) >= 0.0005 ||
+                                Math.Abs(dblZukakuUY - dblZukakuZY - 350 * dScaleFactor) >= 0.0005)
                             {
                                 //世界測地系の場合
                                 LogInfo.LogWrite(
@@ -1006,13 +1006,13 @@ namespace FormatChecker
                                        msg);
                             ret = 1;
                             // エラー時のみ出力
-                            if (Math.Abs(dblZukakuRY - dblZukakuZY - 350 * ZSC) >= 0.0005 ||
-                                        Math.Abs(dblZukakuUY - dblZukakuKY - 350 * ZSC) >= 0.0005 ||
-                                        Math.Abs(dblZukakuUY - dblZukakuZY - 350 * ZSC) >= 0.0005)
+                            if (Math.Abs(dblZukakuRY - dblZukakuZY - 350 * dScaleFactor) >= 0.0005 ||
+                                        Math.Abs(dblZukakuUY - dblZukakuKY - 350 * dScaleFactor) >= 0.0005 ||
+                                        Math.Abs(dblZukakuUY - dblZukakuZY - 350 * dScaleFactor) >= 0.0005)
                             {
-                                if (Math.Abs(dblZukakuRY - dblZukakuZY - 400 * ZSC) >= 0.0005 ||
-                                        Math.Abs(dblZukakuUY - dblZukakuKY - 400 * ZSC) >= 0.0005 ||
-                                        Math.Abs(dblZukakuUY - dblZukakuZY - 400 * ZSC) >= 0.0005)
+                                if (Math.Abs(dblZukakuRY - dblZukakuZY - 400 * dScaleFactor) >= 0.0005 ||
+                                        Math.Abs(dblZukakuUY - dblZukakuKY - 400 * dScaleFactor) >= 0.0005 ||
+                                        Math.Abs(dblZukakuUY - dblZukakuZY - 400 * dScaleFactor) >= 0.0005)
                                 {
                                     //世界測地系の場合
                                     LogInfo.LogWrite(

@@ -326,7 +326,7 @@ namespace FormatChecker
 			// 実数チェック
 			else
 			{
-				// (チェック：書式のみ チェック：")
+				// (チェック：書式のみ)
 				if (!CheckComFunc.IsFloatNumber(items[c], 10, 3))
 				{
 					LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
@@ -354,7 +354,7 @@ namespace FormatChecker
 			}
 			// 実数チェック
 			else
-			{			// (チェック：書式のみ チェック：")
+			{			// (チェック：書式のみ)
 				if (!CheckComFunc.IsFloatNumber(items[c], 10, 3))
 				{
 					LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
@@ -381,7 +381,7 @@ namespace FormatChecker
 			// 実数チェック
 			else
 			{
-				// (チェック：書式のみ チェック：")
+				// (チェック：書式のみ)
 				if (!CheckComFunc.IsFloatNumber(items[c], 10, 3))
 				{
 					LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
@@ -406,7 +406,7 @@ namespace FormatChecker
 			}
 			// 実数チェック
 			else
-			{			// (チェック：書式のみ チェック：")
+			{			// (チェック：書式のみ)
 				if (!CheckComFunc.IsFloatNumber(items[c], 10, 3))
 				{
 					LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
@@ -431,7 +431,7 @@ namespace FormatChecker
 			}
 			// 実数チェック
 			else
-			{			// (チェック：書式のみ チェック：")
+			{			// (チェック：書式のみ)
 				if (!CheckComFunc.IsFloatNumber(items[c], 10, 3))
 				{
 					LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
@@ -455,7 +455,7 @@ namespace FormatChecker
 			}
 			// 実数チェック
 			else
-			{			// (チェック：書式のみ チェック：")
+			{			// (チェック：書式のみ)
 				if (!CheckComFunc.IsFloatNumber(items[c], 10, 3))
 				{
 					LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
@@ -480,7 +480,7 @@ namespace FormatChecker
 			}
 			// 実数チェック
 			else
-			{			// (チェック：書式のみ チェック：")
+			{			// (チェック：書式のみ)
 				if (!CheckComFunc.IsFloatNumber(items[c], 10, 3))
 				{
 					LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,
@@ -504,7 +504,7 @@ namespace FormatChecker
 			}
 			// 実数チェック
 			else
-			{			// (チェック：書式のみ チェック：")
+			{			// (チェック：書式のみ)
 				if (!CheckComFunc.IsFloatNumber(items[c], 10, 3))
 				{
 					LogInfo.LogWrite(LogInfo.InspNo.項目書式チェック, LogInfo.ErrorKind.エラー, Extension, objFileInput.RecordNum,

@@ -338,7 +338,7 @@ namespace FormatChecker
                     }
                 }
 
-                // 筆界点の区分が図郭点（2）の筆界点が図郭線上にあるかチェック
+                // 区分が図郭点（2）の筆界点が図郭線上にあるかチェック
                 if(items[iColIndex].Equals("2") && !double.IsNaN(dX) && !double.IsNaN(dY) && objProcInfo.m_objMapInfoDic.Count > 0)
                 {
                     bool bFlag = false;

@@ -305,7 +305,7 @@ namespace FormatChecker
                                      LogInfo.ErrMess.記録されている値が指定範囲外です, strMsg);
                 }
 
-                // 筆界点の区分が図郭点（2）の筆界点が図郭線上にあるかチェック
+                // 区分が図郭点（2）の筆界点が図郭線上にあるかチェック
                 if ( items[iItem].Equals("2") && !Double.IsNaN(dX) && !Double.IsNaN(dY) && objProcInfo.m_objMapInfoDic.Count > 0 )
                 {
                     bool bRet_Chk = false;

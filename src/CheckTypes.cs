@@ -177,10 +177,5 @@ namespace FormatChecker
         /// </summary>
         チェック済_エラーあり_成績表あり = 6
     }
-
-
-
-
-
-
 }
+

@@ -93,10 +93,7 @@ namespace FormatChecker
             strBuf = "";
             int dataCnt = 0;            // 読込データ件数
 
-            int iLineChkCnt = 0;          // 進捗更新間隔
-
-            // 1%ごとに更新する件数
-            iLineChkCnt = lineCount / 100;
+            int iLineChkCnt = lineCount / 100;          // 進捗更新間隔（1%ごとの件数）
 
             // The coordinate list is static and shared across calls, so it must be emptied before
             // each file or coordinates from an earlier run would be reported as duplicates.
@@ -147,7 +144,6 @@ namespace FormatChecker
 
                 // The bar position is the reader's record number rather than dataCnt; both advance
                 // once per successful Read here.
-
                 // プログレスバーの心臓部・パフォーマンス向上のため100等分した単位毎に更新する
                 CheckComFunc.ProgressFormUpdate("筆界点情報チェック中", FileInput.RecordNum, lineCount, CheckDefine.m_objBgw);
 

@@ -85,10 +85,7 @@ namespace FormatChecker
             strBuf = "";
             int dataCnt = 0;            // 読込データ件数
 
-            int iLineChkCnt = 0;          // 進捗更新間隔
-
-            // 1%ごとに更新する件数
-            iLineChkCnt = lineCount / 100;
+            int iLineChkCnt = lineCount / 100;          // 進捗更新間隔（1%ごとの件数）
 
             // 座標重複チェック用リストは静的なので、ファイル毎に空にする
             m_objZahyouList.Clear();
